@@ -64,6 +64,7 @@ public class JudgeEvent : MonoBehaviour {
 
         slideManager = GameObject.Find("SlideManager").GetComponent("SlideManager") as SlideManager;
 		engine = GameObject.Find("GameEngine").GetComponent ("GameEngine") as GameEngine;
+        SoundManager.instance.judgeGame(engine.player.getMorality () >= 0);
 
         engine.pauseTime();
         engine.disableFunds();
