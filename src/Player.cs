@@ -123,10 +123,10 @@ public class Player {
 	}
 
 	/// <summary>
-	/// The value is added as given, so callers pass a negative number to spend points.
+	/// The value is taken from the points, so callers pass a positive number to spend points.
 	/// </summary>
 	public void takeChemPoints(int toTake){
-		this.chemPoints += toTake;
+		this.chemPoints -= toTake;
 	}
 
 	public int getChemPoints(){
@@ -202,11 +202,11 @@ public class Player {
 	}
 
 	/// <summary>
-	/// The amount is added to both money and totalExpenses as given, so its sign decides whether
-	/// funds rise or fall.
+	/// The amount is taken from money and added to totalExpenses, so callers pass the cost as a
+	/// positive number.
 	/// </summary>
 	public void payMoney(int money){
-		this.money += money;
+		this.money -= money;
 
 		this.totalExpenses += money;
 	}

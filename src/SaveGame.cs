@@ -463,7 +463,7 @@ public static class SaveGame
       {
          Vaccine curVac = thePop.GetVaccine(i);
          PlayerPrefs.SetFloat(prefix + i + popVacMaxCure, curVac.curePercent);
-         PlayerPrefs.SetFloat(prefix + i + popVacCurCure, curVac.curePercent);
+         PlayerPrefs.SetFloat(prefix + i + popVacCurCure, curVac.curCured);
          PlayerPrefs.SetInt(prefix + i + PopVacTarget, (int)curVac.getTarget());
       }
 
