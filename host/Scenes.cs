@@ -40,7 +40,8 @@ public static class Scenes
 		camera.AddComponent<Camera>();
 		camera.AddComponent<CameraFixAspect>();
 		GameObject engine = new GameObject("GameEngine");
-		engine.AddComponent<GameEngine>();
+		GameEngine game = engine.AddComponent<GameEngine>();
+		Wire(game, "tutArrowTrans", ((TutArrowMovement)Field(game, "tutArrow").GetValue(game)).transform);
 		Wire(Add<MainMenu>("MainMenu"), "engine", engine);
 		Add<SoundManager>("SoundManager");
 		Add<Tutorial>("Tutorial");
@@ -67,11 +68,17 @@ public static class Scenes
 		return t;
 	}
 
-	/// <summary>Points a serialized field at a scene object in place of its blank one.</summary>
-	static void Wire(Component owner, string field, GameObject value)
+	static FieldInfo Field(Component owner, string field)
 	{
-		FieldInfo f = owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-		UnityEngine.Object.Destroy((UnityEngine.Object)f.GetValue(owner));
+		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+	}
+
+	/// <summary>Points a serialized field at a scene object in place of its blank one.</summary>
+	static void Wire(Component owner, string field, UnityEngine.Object value)
+	{
+		FieldInfo f = Field(owner, field);
+		UnityEngine.Object blank = (UnityEngine.Object)f.GetValue(owner);
+		UnityEngine.Object.Destroy(blank is Component c ? c.gameObject : blank);
 		f.SetValue(owner, value);
 	}
 }
