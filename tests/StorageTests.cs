@@ -1,0 +1,127 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+public class StorageTests
+{
+	static Vaccine MakeVaccine(Vaccine.Category type, int lvl)
+	{
+		VacComponent[] parts = new VacComponent[3];
+		for (int i = 0; i < 3; i++) parts[i] = new VacComponent(type, lvl, VacSprites.getImage(type, i + 1, lvl));
+		return new Vaccine(parts[0], parts[1], parts[2]);
+	}
+
+	static Virus MakeVirus(Virus.StrengthType type, int lvl)
+	{
+		return new Virus(type, lvl, VirSprites.getSprite(type, lvl));
+	}
+
+	/// <summary>A new game with its first tutorials done, in the lab, time running.</summary>
+	static Session InLab(out GameEngine engine)
+	{
+		Session s = new Session().NewGame().Do("click GameEngine.surrogateButton", "click LabMain.Lab", "wait 0.5", "click GameEngine.clearTutOKAY", "wait 2");
+		engine = Session.Find<GameEngine>();
+		return s;
+	}
+
+	[Fact]
+	public void StorageShowsItsItemsTrashesAndSellsAFinishedOneToAContract()
+	{
+		Session s = InLab(out GameEngine engine);
+		engine.player.unlock("expanded");
+		engine.player.storage.upgrade();
+		engine.player.storage.addVirVac(MakeVaccine(Vaccine.Category.Tornado, 2));
+		engine.player.storage.addVirVac(MakeVirus(Virus.StrengthType.Air, 3));
+		engine.player.contractTracker.addContract(new Contract(Vaccine.Category.Tornado, 1, 1, "\"Help the farmers!\""));
+		engine.player.addMorality(8);
+
+		// The storage tutorial runs the first item's production to its end.
+		s.Do("click LabMenu.Storage", "wait 0.5", "click GameEngine.surrogateButton", "click StorageMenu.SelectContainer 1", "wait 0.5", "click GameEngine.surrogateButton");
+		Assert.Equal("EXPANDED STORAGE", s.Show("StorageMenu", "storageType"));
+		Assert.Equal("TYPE:   VIRUS", s.Show("StorageMenu", "typetext"));
+		Assert.Equal("Air, lvl 3", s.Show("StorageMenu", "propertiestext"));
+		Assert.Equal("TIME TO PRODUCE: 1 DAY", s.Show("StorageMenu", "timelefttext"));
+		Assert.Equal("not interactable", s.Show("StorageMenu", "sellbut"));
+
+		s.Do("click StorageMenu.trash");
+		Assert.Equal("active", s.Show("StorageMenu", "trashGUI"));
+		Assert.Equal("not interactable", s.Show("StorageMenu", "backbut"));
+		s.Do("click StorageMenu.trashVirVac");
+		Assert.Equal("TYPE:", s.Show("StorageMenu", "typetext"));
+		Assert.Null(engine.player.storage.getStored(1));
+
+		s.Do("click StorageMenu.SelectContainer 0");
+		Assert.Equal("TYPE:   VACCINE", s.Show("StorageMenu", "typetext"));
+		Assert.Equal("VALUE:  $30000", s.Show("StorageMenu", "valuetext"));
+		Assert.Equal("TIME TO DISPOSE: 182 DAYS", s.Show("StorageMenu", "timelefttext"));
+		Assert.Equal("interactable", s.Show("StorageMenu", "sellbut"));
+
+		s.Do("click StorageMenu.Sell", "wait 0.5", "click GameEngine.clearTutOKAY", "wait 2");
+		Assert.Equal("Days Remaing: 5                      Pay: $1200", s.Show("StorageMenu", "topText"));
+		Assert.Equal("interactable", s.Show("StorageMenu", "topSlot"));
+		s.Do("click StorageMenu.SelectContract 1");
+		Assert.Equal("$1200", s.Show("StorageMenu", "payText"));
+		Assert.Equal("5 Days", s.Show("StorageMenu", "deadlineText"));
+
+		s.Do("click StorageMenu.SellContract 1", "wait 1.5");
+		Assert.Equal("6200", s.Show("GameEngine", "fundsText"));
+		Assert.Equal(12, engine.player.getMorality());
+		Assert.Equal("Congratulations! You've just unlocked Spark, Level 1 in the Vaccine Creation Kit!", s.Show("GameEngine", "tutText"));
+		Assert.Equal("active", s.Show("GameEngine", "tutGUI"));
+		Assert.Equal("TYPE:", s.Show("StorageMenu", "typetext"));
+		Assert.Equal("inactive", s.Show("StorageMenu", "contractsGUI"));
+		Assert.Equal(0, engine.player.contractTracker.getCount());
+		Assert.Equal(1, engine.population.getNumVaccine());
+		Assert.Equal(Population.PopType.Country, engine.population.GetVaccine(0).getTarget());
+	}
+
+	[Fact]
+	public void ASaleOnTheDeadlineDayPaysHalfAndMovesMoralityByTwo()
+	{
+		Session s = InLab(out GameEngine engine);
+		Tutorial.instance.sawStorTut();
+		Virus virus = MakeVirus(Virus.StrengthType.Air, 2);
+		engine.player.storage.addVirVac(virus);
+		while (!virus.isFinished()) engine.player.storage.tick();
+		Contract contract = new Contract(Virus.StrengthType.Air, 1, -1, "\"Choke them!\"");
+		for (int i = 0; i < 5; i++) contract.tick();
+		engine.player.contractTracker.addContract(contract);
+		engine.player.addMorality(-8);
+
+		s.Do("click LabMenu.Storage", "wait 0.1", "click StorageMenu.SelectContainer 0", "click StorageMenu.Sell", "click StorageMenu.SelectContract 1", "click StorageMenu.SellContract 1", "wait 1.5");
+		Assert.Equal("5500", s.Show("GameEngine", "fundsText"));
+		Assert.Equal(-10, engine.player.getMorality());
+		Assert.Equal("Congratulations! You've just unlocked Heat, Level 1 in the Virus Creation Kit!", s.Show("GameEngine", "tutText"));
+		Assert.Equal(1, engine.population.getNumVirus());
+	}
+
+	[Theory]
+	[InlineData(0, true, "Music/outroGood", "Thanks to Helix, the world is free of disease at last!")]
+	[InlineData(-1, false, "Music/outroEvil", "Thanks to Helix, humanity is gone and a new order rises!")]
+	public void ACuredOrEmptiedWorldOpensTheOutroThatLeadsBackToTheMenu(int morality, bool cure, string music, string ending)
+	{
+		Session s = new Session().NewGame().Do("click GameEngine.surrogateButton");
+		GameEngine engine = Session.Find<GameEngine>();
+		engine.setDate(1, 1, 2030);
+		engine.player.addMorality(morality);
+		// Five small regions, some still infected; the product sold last is what ends it.
+		engine.population = new Population(1000, 0, 0, 1000, 0, 0, 1000, 0, 0, 1000, 0, 0, 1000, 500, 0, new ArrayList(), new ArrayList(), 0, 0, 0);
+		if (cure) engine.population.AddVirVac(new Vaccine(Vaccine.Category.Tornado, 1, Population.PopType.City));
+		else engine.population.AddVirVac(new Virus(Virus.StrengthType.Air, 1, Population.PopType.City));
+
+		s.Do("wait 5");
+		Assert.Equal("MainLobby", Application.loadedLevelName);
+		s.Do("wait 1.5");
+		Assert.Equal("Outro", Application.loadedLevelName);
+		Assert.Equal(music, SoundManager.instance.musicSource.clip.name);
+		Assert.Equal(ending, s.Show("Outro", "endText"));
+		s.Do("wait 7");
+		Assert.Equal(2, engine.getDay());
+		Assert.Equal("", s.Show("GameEngine", "dateText"));
+
+		s.Do("click Outro.MainMenu", "wait 0.5");
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.Null(Session.Find<GameEngine>().player);
+		Assert.Equal("Music/menu", SoundManager.instance.musicSource.clip.name);
+	}
+}
