@@ -132,7 +132,7 @@ public class Population {
 	}
 
 	private void Infect(){
-		for(int i = 0; i < viruses.Count; i++){
+		for(int i = viruses.Count - 1; i >= 0; i--){
 			// Any entry whose getName throws is treated as empty and skipped.
 			if(IsNull((VirVac) viruses[i])) continue;
 			infectRegion((Virus)viruses [i]);
@@ -169,7 +169,7 @@ public class Population {
 	}
 
 	private void Vaccinate(){
-		for(int i = 0; i < vaccines.Count; i++){
+		for(int i = vaccines.Count - 1; i >= 0; i--){
 			if(IsNull((VirVac) vaccines[i])) continue;
 			vaccinateRegion((Vaccine)vaccines [i]);
 		}
