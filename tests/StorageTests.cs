@@ -124,4 +124,75 @@ public class StorageTests
 		Assert.Null(Session.Find<GameEngine>().player);
 		Assert.Equal("Music/menu", SoundManager.instance.musicSource.clip.name);
 	}
+
+	[Fact]
+	public void StorageFillsItsSlotsAndGivesAFinishedItemItsShelfTime()
+	{
+		new Session();
+		Storage storage = new Player("Ada", "Helix", false).storage;
+		Virus first = MakeVirus(Virus.StrengthType.Air, 1), second = MakeVirus(Virus.StrengthType.Water, 1);
+		storage.addVirVac(first);
+		storage.addVirVac(second);
+		Assert.False(storage.hasRoom());
+		Assert.Same(first, storage.getStored(0));
+		Assert.Null(storage.getStored(1));
+
+		storage.upgrade();
+		storage.addVirVac(second);
+		Assert.Same(first, storage.getStored(0));
+		Assert.Same(second, storage.getStored(1));
+		storage.removeVirVac(MakeVirus(Virus.StrengthType.Air, 1));
+		Assert.Same(first, storage.getStored(0));
+
+		// Air 1 takes two days; then it keeps for the storage time, which upgrades stretch.
+		storage.tick();
+		Assert.Equal(1, first.getTimeLeft());
+		Assert.False(first.isFinished());
+		storage.updgradeTime();
+		storage.tick();
+		Assert.True(first.isFinished());
+		Assert.Equal(365, first.getTimeLeft());
+		storage.tick();
+		Assert.Equal(364, first.getTimeLeft());
+		storage.updgradeTime();
+		storage.updgradeTime();
+		storage.updgradeTime();
+		Assert.Equal(1460, storage.getStorageTime());
+
+		storage.removeVirVac(first);
+		Assert.Null(storage.getStored(0));
+		Assert.True(storage.hasRoom());
+	}
+
+	[Fact]
+	public void EachTickEveryVirusInfectsAndEveryVaccineCuresUntilItIsSpent()
+	{
+		Population pop = new Population();
+		// Half strength (50%): 35 million infected a tick; the first is on its last tick.
+		pop.AddVirVac(new Virus(0, 0, 1, 50, Population.PopType.City));
+		pop.AddVirVac(new Virus(0, 0, 0, 50, Population.PopType.Hot));
+		pop.AddVirVac(new Vaccine(1, 1, Population.PopType.Cold));
+		pop.AddVirVac(new Vaccine(1, 0, Population.PopType.Country));
+		pop.tick();
+		Assert.Equal(735000000, pop.getCityInfected());
+		Assert.Equal(735000000, pop.getHotInfected());
+		Assert.Equal(70000000, pop.getTopEvilScore());
+		Assert.Equal(630000000, pop.getColdInfected());
+		Assert.Equal(704508032 - 70000000, pop.getCountryInfected());
+		Assert.Equal(140000000, pop.getCureScore());
+		Assert.Equal(1, pop.getNumVirus());
+		Assert.Equal(1, pop.getNumVaccine());
+		Assert.False(pop.wonGame);
+	}
+
+	[Theory]
+	[InlineData(300, 1, false)] // 1500 alive, one still infected
+	[InlineData(299, 1, true)]  // fewer than 1500 alive
+	[InlineData(300, 0, true)]  // no one infected
+	public void TheWorldIsWonWhenNoOneIsInfectedOrFewerThan1500Live(int cityLiving, int cityInfected, bool won)
+	{
+		Population pop = new Population(300, 0, 0, 300, 0, 0, 300, 0, 0, 300, 0, 0, cityLiving, cityInfected, 0, new ArrayList(), new ArrayList(), 0, 0, 0);
+		pop.tick();
+		Assert.Equal(won, pop.wonGame);
+	}
 }
