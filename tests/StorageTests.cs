@@ -104,7 +104,7 @@ public class StorageTests
 		GameEngine engine = Session.Find<GameEngine>();
 		engine.setDate(1, 1, 2030);
 		engine.player.addMorality(morality);
-		// Five small regions, some still infected; the product sold last is what ends it.
+		// Five small regions, 500 infected in the city: a vaccine cures them, a virus kills the city off.
 		engine.population = new Population(1000, 0, 0, 1000, 0, 0, 1000, 0, 0, 1000, 0, 0, 1000, 500, 0, new ArrayList(), new ArrayList(), 0, 0, 0);
 		if (cure) engine.population.AddVirVac(new Vaccine(Vaccine.Category.Tornado, 1, Population.PopType.City));
 		else engine.population.AddVirVac(new Virus(Virus.StrengthType.Air, 1, Population.PopType.City));
@@ -113,6 +113,7 @@ public class StorageTests
 		Assert.Equal("MainLobby", Application.loadedLevelName);
 		s.Do("wait 1.5");
 		Assert.Equal("Outro", Application.loadedLevelName);
+		Assert.Equal(cure, engine.population.getTotalPopulation() == 5000);
 		Assert.Equal(music, SoundManager.instance.musicSource.clip.name);
 		Assert.Equal(ending, s.Show("Outro", "endText"));
 		s.Do("wait 7");
