@@ -15,7 +15,7 @@ public static class Scenes
 		World.RegisterScene("startBioLab", () => Add<startBioLab>("startBioLab"));
 		World.RegisterScene("MainMenu", BuildMainMenu);
 		World.RegisterScene("Intro", () => { Add<SlideManager>("SlideManager"); Add<Intro>("Intro"); });
-		World.RegisterScene("MainLobby", () => Add<LabMain>("LabMain"));
+		World.RegisterScene("MainLobby", () => Hide(Add<LabMain>("LabMain"), "menu", "optionsMenu", "saveGUI", "saveOverwriteGUI", "newspGUI", "newsExc"));
 		World.RegisterScene("Logistics", () => Add<Logistics>("Logistics"));
 		World.RegisterScene("Lab", () => Add<LabMenu>("LabMenu"));
 		World.RegisterScene("VirusCreation", () => Add<CreateVirusMenu>("CreateVirusMenu"));
@@ -71,6 +71,12 @@ public static class Scenes
 	static FieldInfo Field(Component owner, string field)
 	{
 		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+	}
+
+	/// <summary>Panels that the scene keeps hidden until the code opens them.</summary>
+	static void Hide(Component owner, params string[] fields)
+	{
+		foreach (string field in fields) ((GameObject)Field(owner, field).GetValue(owner)).SetActive(false);
 	}
 
 	/// <summary>Points a serialized field at a scene object in place of its blank one.</summary>
