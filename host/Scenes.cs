@@ -42,7 +42,9 @@ public static class Scenes
 		GameObject engine = new GameObject("GameEngine");
 		GameEngine game = engine.AddComponent<GameEngine>();
 		Wire(game, "tutArrowTrans", ((TutArrowMovement)Field(game, "tutArrow").GetValue(game)).transform);
-		Wire(Add<MainMenu>("MainMenu"), "engine", engine);
+		MainMenu menu = Add<MainMenu>("MainMenu");
+		Wire(menu, "engine", engine);
+		Hide(menu, "loadScreen", "linkScreen", "creditScreen", "back", "loadback");
 		Add<SoundManager>("SoundManager");
 		Add<Tutorial>("Tutorial");
 	}
