@@ -55,4 +55,63 @@ public class CreationTests
 		Assert.Equal(3, made.getTimeLeft());
 		Assert.Equal("LiquidGame", Application.loadedLevelName);
 	}
+
+	/// <summary>Picks a body, its type and level (with the level buttons' CheckForStrAdd), and adds it.</summary>
+	static Session Body(Session s, string select, string type, int lvl)
+	{
+		const string M = "click CreateVaccineMenu.";
+		return s.Do(M + select, M + "Strength", M + "StrengthType " + type, M + "StrengthLevel " + lvl, M + "CheckForStrAdd", M + "AddComponent");
+	}
+
+	[Fact]
+	public void VaccineCreationBuildsThreeBodiesKeepsADraftThenPaysStoresAndOpensTheLiquidGame()
+	{
+		Session s = AtLab().Do("click LabMenu.CreateVaccine", "wait 0.5");
+		const string M = "CreateVaccineMenu";
+		Engine.player.giveMoney(10000);
+		s.Do("click CreateVaccineMenu.Strength", "click CreateVaccineMenu.StrengthType tornado", "click CreateVaccineMenu.StrengthLevel 1", "click CreateVaccineMenu.CheckForStrAdd");
+		Assert.Equal("not interactable", s.Show(M, "strlvl2"));
+		Assert.Equal("$100", s.Show(M, "strcosttext"));
+		Assert.Equal("1-2%", s.Show(M, "stresttext"));
+		Assert.Equal("2 Days", s.Show(M, "strprodtext"));
+		s.Do("click CreateVaccineMenu.AddComponent");
+		Assert.Equal("$100", s.Show(M, "costtext"));
+		// Clear drops the draft: the screen comes back empty.
+		s.Do("click CreateVaccineMenu.ClearAndExit", "wait 0.5", "click LabMenu.CreateVaccine", "wait 0.5");
+		Assert.Equal("", s.Show(M, "costtext"));
+
+		Body(Body(Body(s, "SelectUpper", "tornado", 1), "SelectMiddle", "cascade", 1), "SelectLower", "tornado", 1);
+		Assert.Equal("$700", s.Show(M, "costtext"));
+		Assert.Equal("3-6%", s.Show(M, "strengthtext"));
+		Assert.Equal("2 Days", s.Show(M, "prodtimetext"));
+		Assert.Equal("interactable", s.Show(M, "createSerum"));
+		s.Do("click CreateVaccineMenu.SelectUpper", "click CreateVaccineMenu.Amplification", "click CreateVaccineMenu.setAmp 1");
+		Assert.Equal("$5700", s.Show(M, "costtext"));
+		string cure = s.Show(M, "strengthtext");
+		s.Do("click CreateVaccineMenu.Remove 3");
+		Assert.Equal("$5600", s.Show(M, "costtext"));
+		Assert.Equal("not interactable", s.Show(M, "createSerum"));
+
+		// The saved draft, amplification included, is there on the next visit.
+		s.Do("click CreateVaccineMenu.SaveandExit", "wait 0.5", "click LabMenu.CreateVaccine", "wait 0.5");
+		Assert.Equal("$5600", s.Show(M, "costtext"));
+		Body(s, "SelectLower", "tornado", 1);
+		Assert.Equal(cure, s.Show(M, "strengthtext"));
+
+		Storage storage = Engine.player.storage;
+		storage.addVirVac(new Virus(Virus.StrengthType.Water, 1, null));
+		s.Do("click CreateVaccineMenu.CreateVaccine");
+		Assert.Equal("Oops! Looks like your storage is full! Sell or throw away one of your creations to make room!", s.Show("GameEngine", "tutText"));
+		Assert.Equal(15000, Engine.player.getMoney());
+
+		storage.removeVirVac(0);
+		s.Do("click GameEngine.tutOkay", "click CreateVaccineMenu.CreateVaccine");
+		Assert.Equal(9300, Engine.player.getMoney());
+		Vaccine made = (Vaccine)storage.getStored(0);
+		Assert.Equal("Tornado, lvl 1       Cascade, lvl 1       Tornado, lvl 1", made.getProperties());
+		Assert.Equal("Cure: " + cure, made.getEstimations());
+		Assert.Equal(2, made.getTimeLeft());
+		Assert.Null(Engine.player.getSavedVacTop());
+		Assert.Equal("LiquidGame", Application.loadedLevelName);
+	}
 }
