@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class CreationTests
@@ -113,5 +115,71 @@ public class CreationTests
 		Assert.Equal(2, made.getTimeLeft());
 		Assert.Null(Engine.player.getSavedVacTop());
 		Assert.Equal("LiquidGame", Application.loadedLevelName);
+	}
+
+	/// <summary>Button presses that fill each tube to its arrow (the arrows are on screen; the buttons' amounts are read).</summary>
+	static int[] Solve(LiquidGameBrain brain)
+	{
+		int[,] v = (int[,])typeof(LiquidGameBrain).GetField("buttonValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(brain);
+		int[] goal = new int[4];
+		for (int t = 0; t < 4; t++)
+		{
+			Image arrow = (Image)typeof(LiquidGameBrain).GetField("arrow" + (t + 1), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(brain);
+			goal[t] = System.Array.FindIndex(brain.arrowPos, p => p.position.y == arrow.rectTransform.position.y);
+		}
+		for (int n = 0; n < 4096; n++)
+		{
+			int[] c = { n % 8, n / 8 % 8, n / 64 % 8, n / 512 };
+			bool ok = true;
+			for (int t = 0; t < 4; t++) ok &= c[0] * v[0, t] + c[1] * v[1, t] + c[2] * v[2, t] + c[3] * v[3, t] == goal[t];
+			if (ok) return System.Linq.Enumerable.Range(0, 4).SelectMany(b => System.Linq.Enumerable.Repeat(b, c[b])).ToArray();
+		}
+		throw new System.Exception("no solution");
+	}
+
+	[Fact]
+	public void LiquidGameTeachesThenIsWonForPointsLostOnTimeAndReturnsToTheLab()
+	{
+		Session s = new Session(3).NewGame().Do("click GameEngine.surrogateButton", "click LabMain.LoadLiquidGame", "wait 0.5");
+		const string M = "LiquidGameBrain";
+		Assert.Equal("15", s.Show(M, "chemPointsText"));
+		s.Do("click LiquidGameBrain.secOkay", "click LiquidGameBrain.secOkay", "wait 1");
+		Assert.Equal("inactive", s.Show(M, "secGUI"));
+		s.Do("click LiquidGameBrain.pressButton 0");
+		Assert.Equal("interactable", s.Show(M, "reset"));
+		s.Do("click LiquidGameBrain.Reset");
+		Assert.Equal("not interactable", s.Show(M, "reset"));
+		Assert.Equal("interactable", s.Show(M, "moreTime"));
+		s.Do("click LiquidGameBrain.addTime", "wait 0.5");
+		Assert.Equal("not interactable", s.Show(M, "moreTime"));
+		Assert.Equal("10", s.Show(M, "chemPointsText"));
+		s.Do("click LiquidGameBrain.pressButton 1", "click LiquidGameBrain.pressButton 3", "wait 2");
+		Assert.Equal("Well done! You've earned 10 chem points!", s.Show(M, "secText"));
+		Assert.Equal("active", s.Show(M, "secGUI"));
+		Assert.Equal(20, Engine.player.getChemPoints());
+		s.Do("click LiquidGameBrain.secOkay");
+		Assert.Equal("Lab", Application.loadedLevelName);
+
+		// A normal round, won by filling each tube to its arrow: half a point per second left.
+		s.Do("click LabMenu.Back", "wait 0.5", "click LabMain.LoadLiquidGame", "wait 0.5", "click LiquidGameBrain.secOkay");
+		foreach (int b in Solve(Session.Find<LiquidGameBrain>())) s.Do("click LiquidGameBrain.pressButton " + b);
+		s.Do("wait 2");
+		Assert.Equal("Well done! You've earned 14 chem points!", s.Show(M, "secText"));
+		Assert.Equal(34, Engine.player.getChemPoints());
+		s.Do("click LiquidGameBrain.secOkay");
+
+		// A round lost on time, after a reset and ten more seconds bought for five points.
+		s.Do("click LabMenu.Back", "wait 0.5", "click LabMain.LoadLiquidGame", "wait 0.5", "click LiquidGameBrain.secOkay");
+		s.Do("click LiquidGameBrain.pressButton " + Solve(Session.Find<LiquidGameBrain>())[0], "click LiquidGameBrain.Reset", "wait 10");
+		Assert.Equal("not interactable", s.Show(M, "reset"));
+		Assert.Equal("interactable", s.Show(M, "moreTime"));
+		s.Do("click LiquidGameBrain.addTime", "wait 29");
+		Assert.Equal("inactive", s.Show(M, "secGUI"));
+		s.Do("wait 3");
+		Assert.Equal("Oh no! You ran out of time! You've lost 15 Chem Points!", s.Show(M, "secText"));
+		Assert.Equal("active", s.Show(M, "secGUI"));
+		Assert.Equal(14, Engine.player.getChemPoints());
+		s.Do("click LiquidGameBrain.secOkay");
+		Assert.Equal("Lab", Application.loadedLevelName);
 	}
 }
