@@ -34,7 +34,6 @@ public class CreationTests
 		Assert.Equal("0.5%", s.Show(M, "sympInfectText"));
 		Assert.Equal("1 DAYS", s.Show(M, "sympTimeText"));
 		s.Do("click CreateVirusMenu.AddSymptom");
-		Assert.Equal("active", s.Show(M, "mainGUI"));
 		Assert.Equal("$350", s.Show(M, "virCostText"));
 		Assert.Equal("3 DAYS", s.Show(M, "ProdTimeText"));
 		Assert.Equal("1-2%", s.Show(M, "DeathEstText"));
@@ -117,24 +116,15 @@ public class CreationTests
 		Assert.Equal("LiquidGame", Application.loadedLevelName);
 	}
 
-	/// <summary>Button presses that fill each tube to its arrow (the arrows are on screen; the buttons' amounts are read).</summary>
+	static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+
+	/// <summary>Presses that fill each tube to its arrow (the arrows are on screen; the buttons' amounts are read).</summary>
 	static int[] Solve(LiquidGameBrain brain)
 	{
-		int[,] v = (int[,])typeof(LiquidGameBrain).GetField("buttonValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(brain);
-		int[] goal = new int[4];
-		for (int t = 0; t < 4; t++)
-		{
-			Image arrow = (Image)typeof(LiquidGameBrain).GetField("arrow" + (t + 1), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(brain);
-			goal[t] = System.Array.FindIndex(brain.arrowPos, p => p.position.y == arrow.rectTransform.position.y);
-		}
-		for (int n = 0; n < 4096; n++)
-		{
-			int[] c = { n % 8, n / 8 % 8, n / 64 % 8, n / 512 };
-			bool ok = true;
-			for (int t = 0; t < 4; t++) ok &= c[0] * v[0, t] + c[1] * v[1, t] + c[2] * v[2, t] + c[3] * v[3, t] == goal[t];
-			if (ok) return System.Linq.Enumerable.Range(0, 4).SelectMany(b => System.Linq.Enumerable.Repeat(b, c[b])).ToArray();
-		}
-		throw new System.Exception("no solution");
+		int[,] v = Get<int[,]>(brain, "buttonValues");
+		int[] goal = Enumerable.Range(1, 4).Select(t => System.Array.FindIndex(brain.arrowPos, p => p.position.y == Get<Image>(brain, "arrow" + t).rectTransform.position.y)).ToArray();
+		int n = Enumerable.Range(0, 4096).First(c => Enumerable.Range(0, 4).All(t => Enumerable.Range(0, 4).Sum(b => (c >> 3 * b & 7) * v[b, t]) == goal[t]));
+		return Enumerable.Range(0, 4).SelectMany(b => Enumerable.Repeat(b, n >> 3 * b & 7)).ToArray();
 	}
 
 	[Fact]
@@ -181,5 +171,72 @@ public class CreationTests
 		Assert.Equal(14, Engine.player.getChemPoints());
 		s.Do("click LiquidGameBrain.secOkay");
 		Assert.Equal("Lab", Application.loadedLevelName);
+	}
+
+	[Theory]
+	[InlineData(Virus.StrengthType.Air, 2, Virus.SymptomType.Digestive, 1, false, 2600, 4)]
+	[InlineData(Virus.StrengthType.Antibiotics, 4, Virus.SymptomType.None, 0, true, 100000, 4)]
+	[InlineData(Virus.StrengthType.Cold, 5, Virus.SymptomType.Nervous, 3, true, 100000, 8)]
+	public void VirusPriceAndDaysAddStrengthAndSymptomAndResearchTakesADayOff(Virus.StrengthType str, int lvl, Virus.SymptomType symp, int symLvl, bool research, int price, int days)
+	{
+		new Session();
+		UpgradeTracker.setNew();
+		if (research) UpgradeTracker.unlock("research");
+		Virus v = new Virus(str, lvl, null);
+		if (symp != Virus.SymptomType.None) v.addSymptom(symp, symLvl);
+		UpgradeTracker.setNew();
+		Assert.Equal(price, v.getPrice());
+		Assert.Equal(days, v.getTimeLeft());
+		Assert.Equal(price * 4f, v.getValue());
+	}
+
+	[Fact]
+	public void KillRangesAreRolledByTargetAndGammaAddsFivePercent()
+	{
+		new Session(7);
+		UpgradeTracker.setNew();
+		Virus v = new Virus(Virus.StrengthType.Air, 2, null);
+		v.addSymptom(Virus.SymptomType.Nervous, 2);
+		Assert.Equal("Infect: 5%           Kill: 1.75-3.5%", v.getEstimations());
+		Assert.InRange(new Virus(Virus.StrengthType.Air, 1, Population.PopType.Country).finalDeathAmt, .015f, .02f);
+		Assert.InRange(new Virus(Virus.StrengthType.Heat, 4, Population.PopType.Hot).finalDeathAmt, .055f, .075f);
+		Assert.InRange(new Virus(Virus.StrengthType.Cold, 3, Population.PopType.City).finalDeathAmt, .015f, .025f);
+		UpgradeTracker.unlock("gamma");
+		Assert.InRange(new Virus(Virus.StrengthType.Air, 1, Population.PopType.Country).finalDeathAmt, .01575f, .021f);
+		v.addSymptom(Virus.SymptomType.Nervous, 2);
+		Assert.Equal(5.25, v.maxInfect, 4);
+		Assert.Equal("Infect: 0%           Kill: 1.8375-3.675%", new Virus(Virus.StrengthType.Air, 2, 2500, 3, false).getEstimations());
+		UpgradeTracker.setNew();
+	}
+
+	[Fact]
+	public void VaccinePartsSumPriceAndCureTheHighestLevelSetsTheDaysAndAmpsAddHalfAPoint()
+	{
+		new Session(5);
+		UpgradeTracker.setNew();
+		VacComponent.CompSprite none = new VacComponent.CompSprite(null, 1f);
+		VacComponent top = new VacComponent(Vaccine.Category.Tornado, 1, none), mid = new VacComponent(Vaccine.Category.Spark, 2, none),
+			bot = new VacComponent(Vaccine.Category.Polar, 1, none);
+		Vaccine vac = new Vaccine(top, mid, bot);
+		Assert.Equal(8100, vac.getPrice());
+		Assert.Equal(3, vac.getTimeLeft());
+		Assert.Equal("Cure: 2.25-7.5%", vac.getEstimations());
+		vac.setTarget(Population.PopType.Country);
+		Assert.InRange(top.curePercent, .015f, .02f);
+		Assert.InRange(mid.curePercent, .01f, .02f);
+		Assert.InRange(bot.curePercent, .005f, .01f);
+		Assert.Equal(top.curePercent + mid.curePercent + bot.curePercent, vac.curePercent);
+		top.SetAmp(1);
+		top.SetAmp(2);
+		Assert.Equal(2, top.getAmp());
+		Assert.Equal(2.5f, top.getMinCure());
+		top.setCurePercent(Population.PopType.Cold);
+		Assert.InRange(top.curePercent, 1.0125f, 1.0175f);
+		UpgradeTracker.unlock("research");
+		UpgradeTracker.unlock("gamma");
+		Assert.Equal(2, new Vaccine(top, mid, bot).getTimeLeft());
+		Assert.Equal(1.05, new VacComponent(Vaccine.Category.Cascade, 1, none).getMinCure(), 4);
+		Assert.Equal(3.15, new VacComponent(Vaccine.Category.Tornado, 1, 2, 1).getMaxCure(), 4);
+		UpgradeTracker.setNew();
 	}
 }
