@@ -116,13 +116,11 @@ public class CreationTests
 		Assert.Equal("LiquidGame", Application.loadedLevelName);
 	}
 
-	static T Get<T>(object o, string field) => (T)o.GetType().GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
-
 	/// <summary>Presses that fill each tube to its arrow (the arrows are on screen; the buttons' amounts are read).</summary>
 	static int[] Solve(LiquidGameBrain brain)
 	{
-		int[,] v = Get<int[,]>(brain, "buttonValues");
-		int[] goal = Enumerable.Range(1, 4).Select(t => System.Array.FindIndex(brain.arrowPos, p => p.position.y == Get<Image>(brain, "arrow" + t).rectTransform.position.y)).ToArray();
+		int[,] v = Session.Get<int[,]>(brain, "buttonValues");
+		int[] goal = Enumerable.Range(1, 4).Select(t => System.Array.FindIndex(brain.arrowPos, p => p.position.y == Session.Get<Image>(brain, "arrow" + t).rectTransform.position.y)).ToArray();
 		int n = Enumerable.Range(0, 4096).First(c => Enumerable.Range(0, 4).All(t => Enumerable.Range(0, 4).Sum(b => (c >> 3 * b & 7) * v[b, t]) == goal[t]));
 		return Enumerable.Range(0, 4).SelectMany(b => Enumerable.Repeat(b, n >> 3 * b & 7)).ToArray();
 	}

@@ -7,7 +7,7 @@ public class LogisticsTests
 	/// <summary>A new game on 3 March 2030 at the Logistics screen; its contract tutorial is skipped unless asked for.</summary>
 	static Session Logistics(bool tutorial = false)
 	{
-		Session s = new Session().NewGame().Do("click GameEngine.surrogateButton");
+		Session s = Session.Lobby();
 		GameEngine e = Session.Find<GameEngine>();
 		e.loadData(e.player, e.population, new DateTracker(3, 3, 2030, 0, 6), e.eventTracker, new Queue<int>(e.getSalesScores()));
 		if (!tutorial) Tutorial.instance.sawContTut();

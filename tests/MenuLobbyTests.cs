@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -6,16 +5,11 @@ using Xunit;
 public class MenuLobbyTests
 {
 	/// <summary>A private scene field that `show` does not print (sliders, images, panels).</summary>
-	static T Get<T>(object owner, string field)
-	{
-		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-	}
-
 	static float PanelGap(string target)
 	{
 		MainMenu menu = Session.Find<MainMenu>();
-		Vector3 at = Get<Image>(menu, "parentGUI").rectTransform.anchoredPosition;
-		Vector3 to = target == null ? Get<Vector3>(menu, "mainPos") : Get<Image>(menu, target).rectTransform.anchoredPosition;
+		Vector3 at = Session.Get<Image>(menu, "parentGUI").rectTransform.anchoredPosition;
+		Vector3 to = target == null ? Session.Get<Vector3>(menu, "mainPos") : Session.Get<Image>(menu, target).rectTransform.anchoredPosition;
 		return Vector3.Distance(at, to);
 	}
 
@@ -24,7 +18,7 @@ public class MenuLobbyTests
 	{
 		Session s = new Session().Do("wait 1", "click MainMenu.Options", "wait 2");
 		Assert.True(PanelGap("optionsTarget") < 1f);
-		Assert.Equal(0.5f, Get<Slider>(Session.Find<MainMenu>(), "musicSlider").value);
+		Assert.Equal(0.5f, Session.Get<Slider>(Session.Find<MainMenu>(), "musicSlider").value);
 		s.Do("set MainMenu.musicSlider 0.3", "click MainMenu.UpdateMusic", "set MainMenu.fxSlider 0.8", "click MainMenu.UpdateSoundFX",
 			"click MainMenu.muteFX", "key Escape", "wait 2");
 		Assert.True(PanelGap(null) < 1f);
@@ -35,10 +29,10 @@ public class MenuLobbyTests
 		Application.LoadLevel("MainMenu");
 		s.Do("wait 0.5");
 		MainMenu menu = Session.Find<MainMenu>();
-		Assert.Equal(0.3f, Get<Slider>(menu, "musicSlider").value);
-		Assert.Equal(0.8f, Get<Slider>(menu, "fxSlider").value);
-		Assert.True(Get<Image>(menu, "fxMuteX").enabled);
-		Assert.False(Get<Image>(menu, "musicMuteX").enabled);
+		Assert.Equal(0.3f, Session.Get<Slider>(menu, "musicSlider").value);
+		Assert.Equal(0.8f, Session.Get<Slider>(menu, "fxSlider").value);
+		Assert.True(Session.Get<Image>(menu, "fxMuteX").enabled);
+		Assert.False(Session.Get<Image>(menu, "musicMuteX").enabled);
 
 		s.Do("click MainMenu.Links");
 		Assert.Equal("active", s.Show("MainMenu", "linkScreen"));
@@ -63,7 +57,7 @@ public class MenuLobbyTests
 		Session s = new Session().NewGame();
 		GameEngine engine = Session.Find<GameEngine>();
 		LabMain lobby = Session.Find<LabMain>();
-		Assert.Equal("good1", Get<Image>(lobby, "scientist").sprite.name);
+		Assert.Equal("good1", Session.Get<Image>(lobby, "scientist").sprite.name);
 		Assert.Equal("Music/good1", SoundManager.instance.musicSource.clip.name);
 		Assert.Equal("active", s.Show("LabMain", "newsExc"));
 
@@ -78,9 +72,9 @@ public class MenuLobbyTests
 		Assert.Equal("active", s.Show("LabMain", "menu"));
 		Assert.Equal(today, s.Show("GameEngine", "dateText"));
 		s.Do("click LabMain.openOptions");
-		Assert.Equal(0.5f, Get<Slider>(lobby, "musicSlider").value);
+		Assert.Equal(0.5f, Session.Get<Slider>(lobby, "musicSlider").value);
 		s.Do("set LabMain.musicSlider 0.2", "click LabMain.updateMusicVol", "click LabMain.muteFX");
-		Assert.True(Get<Image>(lobby, "fxMuteX").enabled);
+		Assert.True(Session.Get<Image>(lobby, "fxMuteX").enabled);
 		Assert.Equal(0.2f, SoundManager.instance.musicSource.volume);
 		s.Do("click LabMain.backOptions", "click LabMain.backMenu", "wait 7");
 		Assert.Equal("inactive", s.Show("LabMain", "menu"));
@@ -89,7 +83,7 @@ public class MenuLobbyTests
 		// An evil turn changes the portrait and music when the lobby is entered again.
 		engine.player.addMorality(-90);
 		s.Do("click LabMain.Lab", "wait 0.5", "click LabMenu.Back", "wait 0.5");
-		Assert.Equal("bad3", Get<Image>(Session.Find<LabMain>(), "scientist").sprite.name);
+		Assert.Equal("bad3", Session.Get<Image>(Session.Find<LabMain>(), "scientist").sprite.name);
 		Assert.Equal("Music/evil3", SoundManager.instance.musicSource.clip.name);
 		Assert.Equal("inactive", s.Show("LabMain", "newsExc"));
 
@@ -97,6 +91,6 @@ public class MenuLobbyTests
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Equal("Music/menu", SoundManager.instance.musicSource.clip.name);
 		Assert.Null(Session.Find<GameEngine>().player);
-		Assert.True(Get<Image>(Session.Find<MainMenu>(), "fxMuteX").enabled);
+		Assert.True(Session.Get<Image>(Session.Find<MainMenu>(), "fxMuteX").enabled);
 	}
 }

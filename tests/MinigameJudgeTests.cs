@@ -1,21 +1,15 @@
 using System.Collections;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class MinigameJudgeTests
 {
-	static object Private(object o, string field)
-	{
-		return o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-	}
-
 	/// <summary>Drags a piece of the DNA game onto its goal, as the player's finger would.</summary>
 	static void Drag(Session s, string piece)
 	{
-		Vector3 goal = ((Transform)Private(Private(Session.Find<DNABrain>(), piece), "goalPos")).position;
+		Vector3 goal = Session.Get<Transform>(Session.Get<object>(Session.Find<DNABrain>(), piece), "goalPos").position;
 		s.Do(string.Format(CultureInfo.InvariantCulture, "mouse {0} {1}", goal.x, goal.y),
 			"click DNABrain." + piece + ".DragTime", "click DNABrain." + piece + ".LetGo");
 	}
@@ -27,15 +21,10 @@ public class MinigameJudgeTests
 		return new Population(l, i, 0, l, i, 0, l, i, 0, l, i, 0, l, i, 0, new ArrayList(), new ArrayList(), killed, infected, cured);
 	}
 
-	static Session Lobby()
-	{
-		return new Session().NewGame().Do("click GameEngine.surrogateButton");
-	}
-
 	[Fact]
 	public void DnaGameTeachesOnceThenPaysForAWinAndChargesWhenTimeRunsOut()
 	{
-		Session s = Lobby().Do("click LabMain.LoadDNAGame", "wait 0.5");
+		Session s = Session.Lobby().Do("click LabMain.LoadDNAGame", "wait 0.5");
 		Assert.Equal("DNAGame", Application.loadedLevelName);
 		Assert.Equal("", s.Show("GameEngine", "fundsText"));
 		s.Do("click DNABrain.Decline", "wait 0.5");
@@ -73,7 +62,7 @@ public class MinigameJudgeTests
 	[Fact]
 	public void JudgeEventDeclineGoesBackAndAcceptPaysThenPlaysTheCeremonyToTheLobby()
 	{
-		Session s = Lobby().Do("click LabMain.LoadJudgeGame", "wait 0.5", "click JudgeEvent.Decide 0");
+		Session s = Session.Lobby().Do("click LabMain.LoadJudgeGame", "wait 0.5", "click JudgeEvent.Decide 0");
 		Assert.StartsWith("It's a pity.", s.Show("JudgeEvent", "SecText"));
 		s.Do("click JudgeEvent.Okay", "wait 0.5");
 		Assert.Equal("MainLobby", Application.loadedLevelName);
@@ -102,19 +91,19 @@ public class MinigameJudgeTests
 	[Fact]
 	public void SlidesPlayInOrderWithTheirSoundsAndTheLastHandsTheGameBack()
 	{
-		Session s = Lobby();
+		Session s = Session.Lobby();
 		GameEngine engine = Session.Find<GameEngine>();
 		engine.player.addMorality(-50);
 		engine.population = Scored(1000000, 0, 0);
 		s.Do("click LabMain.LoadJudgeGame", "wait 0.5", "click SlideManager.nextSlide");
 		Assert.Equal("Music/judgeEvil", SoundManager.instance.musicSource.clip.name);
 		SlideManager slides = Session.Find<SlideManager>();
-		Image black = (Image)Private(slides, "blackScreen");
+		Image black = Session.Get<Image>(slides, "blackScreen");
 		black.enabled = false; // hidden, as the scene would have it
 
 		s.Do("click JudgeEvent.Decide 1");
 		Assert.StartsWith("Welcome, Everyone, to this year's secret meeting.", s.Show("SlideManager", "slideText"));
-		Assert.Equal("EvilBG", ((Image)Private(slides, "background")).sprite.name);
+		Assert.Equal("EvilBG", Session.Get<Image>(slides, "background").sprite.name);
 		Assert.Equal("EvilClip", SoundManager.instance.musicSource.clip.name);
 		s.Do("click SlideManager.nextSlide");
 		Assert.Equal("MUAHAHAHAHA", s.Show("SlideManager", "slideText"));
@@ -125,15 +114,15 @@ public class MinigameJudgeTests
 		s.Do("click SlideManager.nextSlide", "click SlideManager.nextSlide", "click SlideManager.nextSlide");
 		Assert.StartsWith("Thank you for participating", s.Show("SlideManager", "slideText"));
 		Assert.False(black.enabled);
-		Assert.False(((Image)Private(engine, "fundsImage")).enabled);
+		Assert.False(Session.Get<Image>(engine, "fundsImage").enabled);
 
 		s.Do("click SlideManager.nextSlide");
 		Assert.True(black.enabled);
 		Assert.Equal(Color.black, black.color);
 		Assert.Equal("MainLobby", Application.loadedLevelName);
 		Assert.Equal("Music/evil2", SoundManager.instance.musicSource.clip.name);
-		Assert.True(((Image)Private(engine, "fundsImage")).enabled);
-		Assert.True(((Image)Private(engine, "moralityGUI")).enabled);
-		Assert.True(((Button)Private(engine, "speedbut1")).image.enabled);
+		Assert.True(Session.Get<Image>(engine, "fundsImage").enabled);
+		Assert.True(Session.Get<Image>(engine, "moralityGUI").enabled);
+		Assert.True(Session.Get<Button>(engine, "speedbut1").image.enabled);
 	}
 }

@@ -10,7 +10,7 @@ public class SalesUpgradeTests
 	/// <summary>A new game in the lobby with its intro tutorial dismissed and time running.</summary>
 	static Session Lobby(out GameEngine engine)
 	{
-		Session s = new Session().NewGame().Do("click GameEngine.surrogateButton");
+		Session s = Session.Lobby();
 		engine = Session.Find<GameEngine>();
 		engine.setDate(5, 1, 2030);
 		return s;
@@ -30,11 +30,6 @@ public class SalesUpgradeTests
 		return s.Do("wait 0.1");
 	}
 
-	static T Get<T>(object owner, string field)
-	{
-		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-	}
-
 	static string Shows(Session s, string type, params string[] fields) { return string.Join(" ", fields.Select(f => s.Show(type, f))); }
 
 	static void SetMoney(GameEngine engine, int money) { engine.player.giveMoney(money - engine.player.getMoney()); }
@@ -50,10 +45,10 @@ public class SalesUpgradeTests
 		s.Do("wait 6");
 		Assert.Equal("$3k $1.5k", Shows(s, "Sales", "scaleText", "scaleHalfText"));
 		Sales sales = Session.Find<Sales>();
-		Image dot5 = Get<Image>(sales, "dot5"), dot6 = Get<Image>(sales, "dot6");
+		Image dot5 = Session.Get<Image>(sales, "dot5"), dot6 = Session.Get<Image>(sales, "dot6");
 		// The blank scene puts dot2 100 units from dot1: that gap is the full scale of $3k.
 		Assert.Equal(2500f / 3000f * 100f, dot6.transform.position.y - dot5.transform.position.y, 1);
-		Assert.Equal((dot6.transform.position - dot5.transform.position).magnitude, Get<Image>(sales, "line5").rectTransform.sizeDelta.x, 3);
+		Assert.Equal((dot6.transform.position - dot5.transform.position).magnitude, Session.Get<Image>(sales, "line5").rectTransform.sizeDelta.x, 3);
 
 		s.Do("click Sales.showHire", "click Sales.prevEmployee");
 		Assert.Equal("$5000 not interactable", Shows(s, "Sales", "hiresalarytext", "hireconf"));
@@ -215,7 +210,7 @@ public class SalesUpgradeTests
 		s.Do("click UpgradeMenu.Back", "click LabMenu.Storage", "wait 0.5");
 		Assert.Equal("EXTRA STORAGE", s.Show("StorageMenu", "storageType"));
 		s.Do("click StorageMenu.Back", "click LabMenu.Back", "click LabMain.Logistics");
-		Get<Button>(Session.Find<Logistics>(), "sales").interactable = false;
+		Session.Get<Button>(Session.Find<Logistics>(), "sales").interactable = false;
 		s.Do("wait 0.1");
 		Assert.Equal("interactable", s.Show("Logistics", "sales"));
 

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -40,11 +41,23 @@ public class Session
 
 	public static T Find<T>() where T : Component { return World.Find<T>(); }
 
+	/// <summary>A field that no screen shows.</summary>
+	public static T Get<T>(object owner, string field)
+	{
+		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+	}
+
 	/// <summary>From the main menu to a new game in the lobby, through the Intro slides.</summary>
 	public Session NewGame(string name = "Ada", string lab = "Helix")
 	{
 		return Do("wait 1", "set MainMenu.nameInput " + name, "set MainMenu.labInput " + lab,
 			"click MainMenu.checkReadyForNewGame", "click MainMenu.StartNewGame", "wait 0.5",
 			"click SlideManager.nextSlide", "click SlideManager.nextSlide", "click SlideManager.nextSlide", "wait 0.5");
+	}
+
+	/// <summary>A new game in the lobby, its first tutorial dismissed and time running.</summary>
+	public static Session Lobby()
+	{
+		return new Session().NewGame().Do("click GameEngine.surrogateButton");
 	}
 }

@@ -19,7 +19,7 @@ public class StorageTests
 	/// <summary>A new game with its first tutorials done, in the lab, time running.</summary>
 	static Session InLab(out GameEngine engine)
 	{
-		Session s = new Session().NewGame().Do("click GameEngine.surrogateButton", "click LabMain.Lab", "wait 0.5", "click GameEngine.clearTutOKAY", "wait 2");
+		Session s = Session.Lobby().Do("click LabMain.Lab", "wait 0.5", "click GameEngine.clearTutOKAY", "wait 2");
 		engine = Session.Find<GameEngine>();
 		return s;
 	}
@@ -100,7 +100,7 @@ public class StorageTests
 	[InlineData(-1, false, "Music/outroEvil", "Thanks to Helix, humanity is gone and a new order rises!")]
 	public void ACuredOrEmptiedWorldOpensTheOutroThatLeadsBackToTheMenu(int morality, bool cure, string music, string ending)
 	{
-		Session s = new Session().NewGame().Do("click GameEngine.surrogateButton");
+		Session s = Session.Lobby();
 		GameEngine engine = Session.Find<GameEngine>();
 		engine.setDate(1, 1, 2030);
 		engine.player.addMorality(morality);

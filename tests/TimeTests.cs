@@ -8,7 +8,7 @@ public class TimeTests
 	/// <summary>A new game in the lobby, its intro tutorial dismissed, on a fixed date (DNA game in dnaMonth).</summary>
 	static Session Lobby(int month, int day, int dnaMonth = 6)
 	{
-		Session s = new Session().NewGame().Do("click GameEngine.surrogateButton");
+		Session s = Session.Lobby();
 		GameEngine e = Session.Find<GameEngine>();
 		e.loadData(e.player, e.population, new DateTracker(month, day, 2030, 0, dnaMonth), e.eventTracker, new Queue<int>(e.getSalesScores()));
 		return s;
