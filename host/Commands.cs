@@ -33,7 +33,7 @@ public static class Commands
 		}
 		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
 		{
-			World.Output.WriteLine("bad command: " + line + " " + e);
+			World.Output.WriteLine("bad command: " + line + " (" + e.Message + ")");
 		}
 		World.Step();
 		return !World.QuitRequested;

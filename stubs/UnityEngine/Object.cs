@@ -72,8 +72,6 @@ namespace UnityEngine
 		internal bool keptOnLoad;
 		bool active = true;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name)
 		{
 			this.name = name;
