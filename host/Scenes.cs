@@ -14,18 +14,20 @@ public static class Scenes
 		registered = true;
 		World.RegisterScene("startBioLab", () => Add<startBioLab>("startBioLab"));
 		World.RegisterScene("MainMenu", BuildMainMenu);
-		World.RegisterScene("Intro", () => { Add<SlideManager>("SlideManager"); Add<Intro>("Intro"); });
+		World.RegisterScene("Intro", () => { Slides(); Add<Intro>("Intro"); });
 		World.RegisterScene("MainLobby", () => Hide(Add<LabMain>("LabMain"), "menu", "optionsMenu", "saveGUI", "saveOverwriteGUI", "newspGUI", "newsExc"));
-		World.RegisterScene("Logistics", () => Add<Logistics>("Logistics"));
+		World.RegisterScene("Logistics", BuildLogistics);
 		World.RegisterScene("Lab", () => Add<LabMenu>("LabMenu"));
-		World.RegisterScene("VirusCreation", () => Add<CreateVirusMenu>("CreateVirusMenu"));
-		World.RegisterScene("VaccineCreation", () => Add<CreateVaccineMenu>("CreateVaccineMenu"));
-		World.RegisterScene("Storage", () => Add<StorageMenu>("StorageMenu"));
-		World.RegisterScene("Upgrades", () => Add<UpgradeMenu>("UpgradeMenu"));
-		World.RegisterScene("Sales", () => Add<Sales>("Sales"));
+		World.RegisterScene("VirusCreation", () => Hide(Add<CreateVirusMenu>("CreateVirusMenu"), "strGUI", "sympGUI"));
+		World.RegisterScene("VaccineCreation", () => Hide(Add<CreateVaccineMenu>("CreateVaccineMenu"), "strengthGUI", "ampcard"));
+		World.RegisterScene("Storage", () => Hide(Add<StorageMenu>("StorageMenu"), "container2", "shadow2", "container3", "shadow3",
+			"selected1pic", "selected2pic", "selected3pic", "contractsGUI", "sellContractGUI", "trashGUI"));
+		World.RegisterScene("Upgrades", () => Hide(Add<UpgradeMenu>("UpgradeMenu"), "researchtick", "salestick", "coldtick", "deeptick", "liquidtick",
+			"gammatick", "leveltick", "expandedtick", "extratick", "costWarningGUI"));
+		World.RegisterScene("Sales", () => Hide(Add<Sales>("Sales"), "hireGUI", "fireGUI", "salaryGUI"));
 		World.RegisterScene("DNAGame", () => Add<DNABrain>("DNABrain"));
 		World.RegisterScene("LiquidGame", BuildLiquidGame);
-		World.RegisterScene("JudgeEvent", () => { Add<SlideManager>("SlideManager"); Add<JudgeEvent>("JudgeEvent"); });
+		World.RegisterScene("JudgeEvent", () => { Slides(); Add<JudgeEvent>("JudgeEvent"); });
 		World.RegisterScene("Outro", () => Add<Outro>("Outro"));
 	}
 
@@ -41,6 +43,7 @@ public static class Scenes
 		camera.AddComponent<CameraFixAspect>();
 		GameObject engine = new GameObject("GameEngine");
 		GameEngine game = engine.AddComponent<GameEngine>();
+		Hide(game, "tutGUI", "scaleGUI");
 		Wire(game, "tutArrowTrans", ((TutArrowMovement)Field(game, "tutArrow").GetValue(game)).transform);
 		MainMenu menu = Add<MainMenu>("MainMenu");
 		Wire(menu, "engine", engine);
@@ -49,10 +52,26 @@ public static class Scenes
 		Add<Tutorial>("Tutorial");
 	}
 
+	/// <summary>The slide show, its black screen off until the last slide.</summary>
+	static void Slides()
+	{
+		SlideManager slides = Add<SlideManager>("SlideManager");
+		((UnityEngine.UI.Image)Field(slides, "blackScreen").GetValue(slides)).enabled = false;
+	}
+
+	/// <summary>Its panels hidden and the sales door locked until the upgrade opens it.</summary>
+	static void BuildLogistics()
+	{
+		Logistics logistics = Add<Logistics>("Logistics");
+		Hide(logistics, "statsTexts", "contractsGUI", "contractCard", "contSelectGUI", "potcontractGUI", "exchangeGUI");
+		((UnityEngine.UI.Button)Field(logistics, "sales").GetValue(logistics)).interactable = false;
+	}
+
 	/// <summary>The liquid levels and arrow stops, eight each, rising in y.</summary>
 	static void BuildLiquidGame()
 	{
 		LiquidGameBrain brain = Add<LiquidGameBrain>("LiquidGameBrain");
+		Hide(brain, "secGUI");
 		brain.liqpos = new Transform[8];
 		brain.arrowPos = new Transform[8];
 		for (int i = 0; i < 8; i++)
@@ -75,7 +94,7 @@ public static class Scenes
 		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
 	}
 
-	/// <summary>Panels that the scene keeps hidden until the code opens them.</summary>
+	/// <summary>Panels and marks that the scene keeps hidden until the code shows them.</summary>
 	static void Hide(Component owner, params string[] fields)
 	{
 		foreach (string field in fields) ((GameObject)Field(owner, field).GetValue(owner)).SetActive(false);

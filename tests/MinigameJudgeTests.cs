@@ -99,7 +99,6 @@ public class MinigameJudgeTests
 		Assert.Equal("Music/judgeEvil", SoundManager.instance.musicSource.clip.name);
 		SlideManager slides = Session.Find<SlideManager>();
 		Image black = Session.Get<Image>(slides, "blackScreen");
-		black.enabled = false; // hidden, as the scene would have it
 
 		s.Do("click JudgeEvent.Decide 1");
 		Assert.StartsWith("Welcome, Everyone, to this year's secret meeting.", s.Show("SlideManager", "slideText"));

@@ -21,13 +21,10 @@ public class SalesUpgradeTests
 		return Lobby(out engine).Do("click LabMain.Logistics", "wait 0.5", "click GameEngine.surrogateButton", "click Logistics.Sales", "wait 0.5");
 	}
 
-	/// <summary>The Upgrades scene from the lab, its ticks and warning hidden as the scene file has them.</summary>
+	/// <summary>The Upgrades scene from the lab.</summary>
 	static Session ToUpgrades(out GameEngine engine)
 	{
-		Session s = Lobby(out engine).Do("click LabMain.Lab", "click GameEngine.clearTutOKAY", "wait 2", "click LabMenu.Upgrade");
-		foreach (FieldInfo f in typeof(UpgradeMenu).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
-			if (f.Name.EndsWith("tick") || f.Name == "costWarningGUI") ((GameObject)f.GetValue(Session.Find<UpgradeMenu>())).SetActive(false);
-		return s.Do("wait 0.1");
+		return Lobby(out engine).Do("click LabMain.Lab", "click GameEngine.clearTutOKAY", "wait 2", "click LabMenu.Upgrade", "wait 0.1");
 	}
 
 	static string Shows(Session s, string type, params string[] fields) { return string.Join(" ", fields.Select(f => s.Show(type, f))); }
@@ -209,9 +206,7 @@ public class SalesUpgradeTests
 
 		s.Do("click UpgradeMenu.Back", "click LabMenu.Storage", "wait 0.5");
 		Assert.Equal("EXTRA STORAGE", s.Show("StorageMenu", "storageType"));
-		s.Do("click StorageMenu.Back", "click LabMenu.Back", "click LabMain.Logistics");
-		Session.Get<Button>(Session.Find<Logistics>(), "sales").interactable = false;
-		s.Do("wait 0.1");
+		s.Do("click StorageMenu.Back", "click LabMenu.Back", "click LabMain.Logistics", "wait 0.1");
 		Assert.Equal("interactable", s.Show("Logistics", "sales"));
 
 		s.Do("click Logistics.Back", "wait 0.1", "click LabMain.MainMenu").NewGame();
