@@ -449,7 +449,6 @@ public static class SaveGame
       for(int i = 0; i < popVirCountNum; i++)
       {
          Virus curVirus = thePop.GetVirus(i);
-         // These are stored as floats, but load casts them back to int, so any fraction is lost.
          PlayerPrefs.SetFloat(prefix + i + popVirMaxDeath, curVirus.finalDeathAmt);
          PlayerPrefs.SetFloat(prefix + i + popvirCurDeath, curVirus.curKilled);
          PlayerPrefs.SetFloat(prefix + i + popVirMaxInf, curVirus.maxInfect);
@@ -887,12 +886,10 @@ public static class SaveGame
       ArrayList virusList = new ArrayList();
       for (int i = 0; i < viruses; i++)
       {
-         // These were written as floats and the cast truncates toward zero, so 12.7 infected loads
-         // as 12.
-         int inf = (int)PlayerPrefs.GetFloat(prefix + i + popVirCurInf);
-         int maxInf = (int)PlayerPrefs.GetFloat(prefix + i + popVirMaxInf);
-         int deaths = (int)PlayerPrefs.GetFloat(prefix + i + popvirCurDeath);
-         int maxDeath = (int)PlayerPrefs.GetFloat(prefix + i + popVirMaxDeath);
+         float inf = PlayerPrefs.GetFloat(prefix + i + popVirCurInf);
+         float maxInf = PlayerPrefs.GetFloat(prefix + i + popVirMaxInf);
+         float deaths = PlayerPrefs.GetFloat(prefix + i + popvirCurDeath);
+         float maxDeath = PlayerPrefs.GetFloat(prefix + i + popVirMaxDeath);
          Population.PopType type = (Population.PopType)PlayerPrefs.GetInt(prefix + i + popVirTarget);
 
          // This Virus constructor takes current deaths, max deaths, current infected, max
@@ -906,9 +903,8 @@ public static class SaveGame
       ArrayList vaccList = new ArrayList();
       for (int i = 0; i < vaccs; i++)
       {
-         // Both cure values are truncated toward zero, so a saved 0.9 loads as 0.
-         int cur = (int)PlayerPrefs.GetFloat(prefix + i + popVacCurCure);
-         int max = (int)PlayerPrefs.GetFloat(prefix + i + popVacMaxCure);
+         float cur = PlayerPrefs.GetFloat(prefix + i + popVacCurCure);
+         float max = PlayerPrefs.GetFloat(prefix + i + popVacMaxCure);
          Population.PopType type = (Population.PopType)PlayerPrefs.GetInt(prefix + i + PopVacTarget);
 
          // This Vaccine constructor takes the maximum cure first, then the current cure, then the

@@ -63,7 +63,7 @@ public class Vaccine : VirVac {
 	/// Holds only cure amounts and target; top, mid and bot stay null, so part-based members cannot
 	/// be used on this form.
 	/// </summary>
-	public Vaccine(int maxCure, int curCure, Population.PopType targ){
+	public Vaccine(float maxCure, float curCure, Population.PopType targ){
 		curCured = curCure;
 		curePercent = maxCure;
 		target = targ;

@@ -118,9 +118,9 @@ public class Virus : VirVac{
 	/// Only sets counters and target. Strength, symptom, price and time keep their defaults, and no
 	/// death roll happens.
 	/// </summary>
-	public Virus(int curKill, int maxKill, int curInf, int maxInf, Population.PopType targ){
+	public Virus(float curKill, float maxKill, float curInf, float maxInf, Population.PopType targ){
 		this.curKilled = curKill;
-		this.maxDeath = maxKill;
+		this.finalDeathAmt = maxKill;
 		this.curInfected = curInf;
 		this.maxInfect = maxInf;
 		this.target = targ;
