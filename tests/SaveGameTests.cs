@@ -111,7 +111,7 @@ public class SaveGameTests
 		p.storage.addVirVac(new Vaccine(new VacComponent(Vaccine.Category.Tornado, 1, 0, 1), new VacComponent(Vaccine.Category.Spark, 2, 2, 2),
 			new VacComponent(Vaccine.Category.Polar, 1, 1, 3), 8100, 2, true));
 		Population pop = new Population(1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15,
-			new ArrayList { new Virus(5, 0, 0, 40, Population.PopType.Hot) }, new ArrayList { new Vaccine(2, 0, Population.PopType.Cold) }, 16, 17, 18);
+			new ArrayList { new Virus(0.5f, 0.02f, 0.35f, 1.5f, Population.PopType.Hot) }, new ArrayList { new Vaccine(0.4f, 0.15f, Population.PopType.Cold) }, 16, 17, 18);
 		e.loadData(p, pop, new DateTracker(11, 30, 2031, 400, 3), new EventTracker(13, true), new Queue<int>(new[] { 10, 0, 30, 40, 50, 60 }));
 		Tutorial.instance.sawVacTut(); Tutorial.instance.sawDNATut();
 		string before = Describe(e);
