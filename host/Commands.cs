@@ -49,11 +49,13 @@ public static class Commands
 		for (int i = 1; i < names.Length - 1 && target != null; i++)
 			target = Field(target, names[i])?.GetValue(target);
 		member = names[names.Length - 1];
-		if (target == null || target.Equals(null)) World.Output.WriteLine("not found: " + path);
-		return target == null || target.Equals(null) ? null : target;
+		if (target != null && !target.Equals(null)) return target;
+		World.Output.WriteLine("not found: " + path);
+		return null;
 	}
 
-	static FieldInfo Field(object target, string name)
+	/// <summary>The field of that name on the object's class or a class it derives from.</summary>
+	public static FieldInfo Field(object target, string name)
 	{
 		for (Type t = target.GetType(); t != null; t = t.BaseType)
 		{
@@ -83,7 +85,7 @@ public static class Commands
 		}
 		object[] args = count == 0 ? null : new object[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
 		try { method.Invoke(target, args); }
-		catch (TargetInvocationException e) { World.Errors.Add(e.InnerException); World.Output.WriteLine("exception: " + e.InnerException); }
+		catch (TargetInvocationException e) { World.Report(e); }
 	}
 
 	/// <summary>Types into a Text, flips a Toggle or moves a Slider.</summary>

@@ -44,7 +44,7 @@ public static class Scenes
 		GameObject engine = new GameObject("GameEngine");
 		GameEngine game = engine.AddComponent<GameEngine>();
 		Hide(game, "tutGUI", "scaleGUI");
-		Wire(game, "tutArrowTrans", ((TutArrowMovement)Field(game, "tutArrow").GetValue(game)).transform);
+		Wire(game, "tutArrowTrans", ((TutArrowMovement)Commands.Field(game, "tutArrow").GetValue(game)).transform);
 		MainMenu menu = Add<MainMenu>("MainMenu");
 		Wire(menu, "engine", engine);
 		Hide(menu, "loadScreen", "linkScreen", "creditScreen", "back", "loadback");
@@ -56,7 +56,7 @@ public static class Scenes
 	static void Slides()
 	{
 		SlideManager slides = Add<SlideManager>("SlideManager");
-		((UnityEngine.UI.Image)Field(slides, "blackScreen").GetValue(slides)).enabled = false;
+		((UnityEngine.UI.Image)Commands.Field(slides, "blackScreen").GetValue(slides)).enabled = false;
 	}
 
 	/// <summary>Its panels hidden and the sales door locked until the upgrade opens it.</summary>
@@ -64,7 +64,7 @@ public static class Scenes
 	{
 		Logistics logistics = Add<Logistics>("Logistics");
 		Hide(logistics, "statsTexts", "contractsGUI", "contractCard", "contSelectGUI", "potcontractGUI", "exchangeGUI");
-		((UnityEngine.UI.Button)Field(logistics, "sales").GetValue(logistics)).interactable = false;
+		((UnityEngine.UI.Button)Commands.Field(logistics, "sales").GetValue(logistics)).interactable = false;
 	}
 
 	/// <summary>The liquid levels and arrow stops, eight each, rising in y.</summary>
@@ -89,21 +89,16 @@ public static class Scenes
 		return t;
 	}
 
-	static FieldInfo Field(Component owner, string field)
-	{
-		return owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-	}
-
 	/// <summary>Panels and marks that the scene keeps hidden until the code shows them.</summary>
 	static void Hide(Component owner, params string[] fields)
 	{
-		foreach (string field in fields) ((GameObject)Field(owner, field).GetValue(owner)).SetActive(false);
+		foreach (string field in fields) ((GameObject)Commands.Field(owner, field).GetValue(owner)).SetActive(false);
 	}
 
 	/// <summary>Points a serialized field at a scene object in place of its blank one.</summary>
 	static void Wire(Component owner, string field, UnityEngine.Object value)
 	{
-		FieldInfo f = Field(owner, field);
+		FieldInfo f = Commands.Field(owner, field);
 		UnityEngine.Object blank = (UnityEngine.Object)f.GetValue(owner);
 		UnityEngine.Object.Destroy(blank is Component c ? c.gameObject : blank);
 		f.SetValue(owner, value);

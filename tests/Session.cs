@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -44,7 +43,7 @@ public class Session
 	/// <summary>A field that no screen shows.</summary>
 	public static T Get<T>(object owner, string field)
 	{
-		return (T)owner.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+		return (T)Commands.Field(owner, field).GetValue(owner);
 	}
 
 	/// <summary>From the main menu to a new game in the lobby, through the Intro slides.</summary>

@@ -113,10 +113,11 @@ namespace UnityEngine
 		static void Call(MonoBehaviour mb, string message)
 		{
 			try { mb.Message(message); }
-			catch (TargetInvocationException e) { Report(e.InnerException); }
+			catch (TargetInvocationException e) { Report(e); }
 		}
 
-		internal static void Report(Exception e)
+		/// <summary>Logs an exception the game threw, as Unity's console does, and keeps it in Errors.</summary>
+		public static void Report(Exception e)
 		{
 			if (e is TargetInvocationException t) e = t.InnerException;
 			Errors.Add(e);
