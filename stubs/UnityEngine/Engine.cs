@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -113,15 +112,21 @@ namespace UnityEngine
 
 		public static void SetString(string key, string value) { Values[key] = new[] { "string", value }; }
 
-		public static void Save() { File.WriteAllText(path ?? "playerprefs.json", JsonSerializer.Serialize(Values)); }
+		public static void Save()
+		{
+			string json = JsonSerializer.Serialize(Values);
+			File.WriteAllText(path, json);
+		}
 	}
 
 	public static class Resources
 	{
 		/// <summary>A blank placeholder asset of that type, named after the path.</summary>
-		public static T Load<T>(string path) where T : Object
+		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+
+		public static Object Load(string path, Type systemTypeInstance)
 		{
-			T asset = (T)Activator.CreateInstance(typeof(T), true);
+			Object asset = (Object)Activator.CreateInstance(systemTypeInstance, true);
 			asset.name = path;
 			return asset;
 		}

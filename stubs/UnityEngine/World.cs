@@ -183,12 +183,7 @@ namespace UnityEngine
 
 		static object Blank(Type type, string name, Transform parent)
 		{
-			if (type == typeof(Sprite) || type == typeof(AudioClip))
-			{
-				Object asset = (Object)Activator.CreateInstance(type);
-				asset.name = name;
-				return asset;
-			}
+			if (type == typeof(Sprite) || type == typeof(AudioClip)) return Resources.Load(name, type);
 			if (type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type)) return null;
 			if (typeof(Component).IsAssignableFrom(type) && filling.Contains(type)) return null;
 			GameObject go = new GameObject(name);
