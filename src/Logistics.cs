@@ -267,6 +267,11 @@ public class Logistics : Tickable {
 		// Setting this keeps tick calling updateContracts so days remaining stay current while the
 		// list is open.
 		inContracts = true;
+		// Contracts expire while the list is scrolled, so the window's end is brought back within
+		// 2..count-1 before any row is read.
+		if(maxcontractIndex > numContracts - 1){
+			maxcontractIndex = numContracts > 3 ? numContracts - 1 : 2;
+		}
 
 		// The slot images are hidden but the text fields are reused, so the empty message is
 		// written into the top line and the others cleared.

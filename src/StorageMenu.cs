@@ -525,7 +525,12 @@ public class StorageMenu : Tickable
 	{
 
 		int numOfContracts = engine.player.contractTracker.getCount();
-
+		// A sale or an expiry shortens the list, so the window's end is brought back within
+		// 2..count-1 before any row is read.
+		if (maxcontractIndex > numOfContracts - 1)
+		{
+			maxcontractIndex = numOfContracts > 3 ? numOfContracts - 1 : 2;
+		}
 
 		if (numOfContracts == 0)
 		{
@@ -858,9 +863,9 @@ public class StorageMenu : Tickable
 		// depends on it.
 		curSelected.setTarget(selectedContract.getPopTarget());
 
-		// A negative time left means the deadline has passed, so the shown pay is halved with
-		// integer division. Example: a payout of 75 shows as $37.
-		if (time >= 0)
+		// Once the time left reaches 0 the deadline has passed, so the shown pay is halved with
+		// integer division, as SellContract pays it. Example: a payout of 75 shows as $37.
+		if (time > 0)
 			payText.text = "$" + selectedContract.getPayout(curSelected);
 		else
 			payText.text = "$" + selectedContract.getPayout(curSelected)/2;
@@ -877,7 +882,7 @@ public class StorageMenu : Tickable
 		// This repeats SelectContract's pay and deadline display each tick so both stay current
 		// while the panel is open.
 		int time = selectedContract.getTimeLeft();
-		if (time >= 0)
+		if (time > 0)
 			payText.text = "$" + selectedContract.getPayout(curSelected);
 		else
 			payText.text = "$" + selectedContract.getPayout(curSelected)/2;
@@ -917,9 +922,8 @@ public class StorageMenu : Tickable
 				curSelected.addEventBonus();
 			}
 
-			// Here only time left above 0 pays in full, while the display in SelectContract and
-			// updateIndivContract shows full pay at 0. So on the last day the player is paid half
-			// of the amount shown.
+			// Only time left above 0 pays in full; on the last day the player is paid half, as
+			// SelectContract and updateIndivContract show.
 			if (selectedContract.getTimeLeft() > 0)
 			{
 				engine.player.giveMoney( selectedContract.getPayout(curSelected) );

@@ -110,6 +110,25 @@ public class LogisticsTests
 	}
 
 	[Fact]
+	public void TheScrolledListComesBackWithinItsContractsWhenSomeExpire()
+	{
+		Session s = Logistics();
+		ContractTracker tracker = Session.Find<GameEngine>().player.contractTracker;
+		for (int i = 0; i < 5; i++)
+		{
+			Contract c = new Contract(Virus.StrengthType.Water, 1, -1, "q" + i);
+			// The first two are on their last day.
+			for (int day = 0; day < 9 && i < 2; day++) c.tick();
+			tracker.addContract(c);
+		}
+		s.Do("click Logistics.Contracts", "click Logistics.viewContracts", "click Logistics.Arrow 0", "click Logistics.Arrow 0", "click GameEngine.setTimeSpeed 3", "wait 2.5");
+		Assert.Equal(3, tracker.getCount());
+		Assert.Equal("not interactable", s.Show("Logistics", "upArrow"));
+		s.Do("click Logistics.selectContract 1");
+		Assert.Equal("q2", s.Show("Logistics", "contQuote"));
+	}
+
+	[Fact]
 	public void ContractsExpireAtTheirFinalDeadlineAndTheListsHaveLimits()
 	{
 		ContractTracker t = new ContractTracker();

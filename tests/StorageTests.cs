@@ -88,11 +88,33 @@ public class StorageTests
 		engine.player.contractTracker.addContract(contract);
 		engine.player.addMorality(-8);
 
-		s.Do("click LabMenu.Storage", "wait 0.1", "click StorageMenu.SelectContainer 0", "click StorageMenu.Sell", "click StorageMenu.SelectContract 1", "click StorageMenu.SellContract 1", "wait 1.5");
+		s.Do("click LabMenu.Storage", "wait 0.1", "click StorageMenu.SelectContainer 0", "click StorageMenu.Sell", "click StorageMenu.SelectContract 1");
+		Assert.Equal("$500", s.Show("StorageMenu", "payText"));
+		s.Do("click StorageMenu.SellContract 1", "wait 1.5");
 		Assert.Equal("5500", s.Show("GameEngine", "fundsText"));
 		Assert.Equal(-10, engine.player.getMorality());
 		Assert.Equal("Congratulations! You've just unlocked Heat, Level 1 in the Virus Creation Kit!", s.Show("GameEngine", "tutText"));
 		Assert.Equal(1, engine.population.getNumVirus());
+	}
+
+	[Fact]
+	public void ASaleFromTheScrolledListLeavesTheListWithinItsContracts()
+	{
+		Session s = InLab(out GameEngine engine);
+		Tutorial.instance.sawStorTut();
+		engine.player.unlock("expanded");
+		engine.player.storage.upgrade();
+		for (int i = 0; i < 2; i++)
+		{
+			Virus virus = MakeVirus(Virus.StrengthType.Air, 1);
+			engine.player.storage.addVirVac(virus);
+		}
+		while (!engine.player.storage.getStored(1).isFinished()) engine.player.storage.tick();
+		for (int i = 0; i < 4; i++) engine.player.contractTracker.addContract(new Contract(Virus.StrengthType.Air, 1, -1, "q" + i));
+
+		s.Do("click LabMenu.Storage", "wait 0.1", "click StorageMenu.SelectContainer 0", "click StorageMenu.Sell", "click StorageMenu.Arrow 0",
+			"click StorageMenu.SelectContract 1", "click StorageMenu.SellContract 1", "wait 1.5", "click StorageMenu.SelectContainer 1", "click StorageMenu.Sell", "click StorageMenu.SelectContract 1");
+		Assert.Equal("q0", s.Show("StorageMenu", "contQuote"));
 	}
 
 	[Theory]
