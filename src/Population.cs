@@ -418,11 +418,11 @@ public class Population {
 	/// to decide a win.
 	/// </summary>
 	public long getCuredPopulation(){
-		long total = countryLiving - countryInfected;
-		total += tropicalLiving - tropicalInfected;
-		total += hotLiving - hotInfected;
-		total += coldLiving - coldInfected;
-		total += cityLiving - cityInfected;
+		long total = (long)countryLiving - countryInfected;
+		total += (long)tropicalLiving - tropicalInfected;
+		total += (long)hotLiving - hotInfected;
+		total += (long)coldLiving - coldInfected;
+		total += (long)cityLiving - cityInfected;
 		return total;
 	}
 

@@ -212,6 +212,7 @@ public class StorageTests
 	[InlineData(300, 1, false)] // 1500 alive, one still infected
 	[InlineData(299, 1, true)]  // fewer than 1500 alive
 	[InlineData(300, 0, true)]  // no one infected
+	[InlineData(1400000000, -800000000, true)] // over-cured: living minus infected passes int
 	public void TheWorldIsWonWhenNoOneIsInfectedOrFewerThan1500Live(int cityLiving, int cityInfected, bool won)
 	{
 		Population pop = new Population(300, 0, 0, 300, 0, 0, 300, 0, 0, 300, 0, 0, cityLiving, cityInfected, 0, new ArrayList(), new ArrayList(), 0, 0, 0);
