@@ -199,7 +199,15 @@ public class Sales : Tickable {
 		scaleText.text = "$" + temp + units;
 		
 		float halfBase = (float)temp/(float)2;
-		scaleHalfText.text = "$" + halfBase + units;
+		// The half of a 0k or 00k scale is read in k, so half of $5 + 0k is $25k, not $2.50k.
+		if(units.EndsWith("0k"))
+		{
+			scaleHalfText.text = "$" + halfBase * scaleBase / 1000 + "k";
+		}
+		else
+		{
+			scaleHalfText.text = "$" + halfBase + units;
+		}
 		
 		temp *= scaleBase;
 		

@@ -75,7 +75,7 @@ public class SalesUpgradeTests
 	public void SalesScaleIsTheNextWholeUnitAboveTheBestMonth()
 	{
 		Session s = ToSales(out GameEngine engine);
-		foreach (var (peak, scale, half) in new[] { (999, "$1000", "$500"), (1000, "$2k", "$1k"), (99999, "$100k", "$50k"),
+		foreach (var (peak, scale, half) in new[] { (999, "$1000", "$500"), (1000, "$2k", "$1k"), (99999, "$100k", "$50k"), (47000, "$50k", "$25k"), (400000, "$500k", "$250k"),
 			(100000, "$200k", "$100k"), (2500000, "$3M", "$1.5M") })
 		{
 			engine.loadData(engine.player, engine.population, new DateTracker(2, 1, 2030), engine.eventTracker, new Queue<int>(new[] { 0, 7, peak, 0, 0, -5 }));
