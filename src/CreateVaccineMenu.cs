@@ -876,12 +876,15 @@ public class CreateVaccineMenu : MonoBehaviour {
 
 		if(selectedUpper){
 			upper = new VacComponent(curType, curLvl, VacSprites.getImage(curType, 1, curLvl));
+			upper.SetAmp(upperamp);
 			StrengthBack();
 		}else if(selectedMiddle){
 			middle = new VacComponent(curType, curLvl, VacSprites.getImage(curType, 2, curLvl));
+			middle.SetAmp(middleamp);
 			StrengthBack();
 		}else if(selectedLower){
 			lower = new VacComponent(curType, curLvl, VacSprites.getImage(curType, 3, curLvl));
+			lower.SetAmp(loweramp);
 			StrengthBack();
 		}
 	}
@@ -1021,7 +1024,7 @@ public class CreateVaccineMenu : MonoBehaviour {
 
 	/// <summary>
 	/// index is 1 for upper, 2 for middle and 3 for lower. Amplification is turned off if the
-	/// removed body was the one selected.
+	/// removed body was the one selected, and the slot's amp and amp image are cleared.
 	/// </summary>
 	public void Remove(int index){
 		switch(index){
@@ -1030,18 +1033,21 @@ public class CreateVaccineMenu : MonoBehaviour {
 					amplificationbut.interactable = false;
 				}
 				upper = null;
+				setAmp(0, 1);
 				break;
 			case 2:
 				if(selectedMiddle){
 					amplificationbut.interactable = false;
 				}
 				middle = null;
+				setAmp(0, 2);
 				break;
 			case 3:
 				if(selectedLower){
 					amplificationbut.interactable = false;
 				}
 				lower = null;
+				setAmp(0, 3);
 				break;
 			default:
 				break;
@@ -1072,11 +1078,9 @@ public class CreateVaccineMenu : MonoBehaviour {
 			Vaccine.Category type = upper.getType();
 			int level = upper.getLevel();
 			curPrice += Vaccine.findPrice(type, level);
-			// Each amplification level adds 0.5 to both ends of this body's cure range. For
-			// example, amps of 1, 2 and 0 widen the total range by 0.5 + 1.0 + 0 = 1.5 at each
-			// end.
-			tempMinRate += upper.getMinCure() + (upperamp * 0.5f);
-			tempMaxRate += upper.getMaxCure() + (upperamp * 0.5f);
+			// The body's bounds already hold its amplification, 0.5 per level at each end.
+			tempMinRate += upper.getMinCure();
+			tempMaxRate += upper.getMaxCure();
 			removeupper.interactable = true;
 			upperdisplay.sprite = upper.getSprite();
 			upperdisplay.transform.localScale = new Vector3(upper.sizeMod * defDispSize, upper.sizeMod * defDispSize, 0);
@@ -1091,8 +1095,8 @@ public class CreateVaccineMenu : MonoBehaviour {
 			Vaccine.Category type = middle.getType();
 			int level = middle.getLevel();
 			curPrice += Vaccine.findPrice(type, level);
-			tempMinRate += middle.getMinCure() + (middleamp * 0.5f);
-			tempMaxRate += middle.getMaxCure() + (middleamp * 0.5f);
+			tempMinRate += middle.getMinCure();
+			tempMaxRate += middle.getMaxCure();
 			removemiddle.interactable = true;
 			middledisplay.sprite = middle.getSprite();
 			middledisplay.transform.localScale = new Vector3(middle.sizeMod * defDispSize, middle.sizeMod * defDispSize, 0);
@@ -1107,8 +1111,8 @@ public class CreateVaccineMenu : MonoBehaviour {
 			Vaccine.Category type = lower.getType();
 			int level = lower.getLevel();
 			curPrice += Vaccine.findPrice(type, level);
-			tempMinRate += lower.getMinCure() + (loweramp * 0.5f);
-			tempMaxRate += lower.getMaxCure() + (loweramp * 0.5f);
+			tempMinRate += lower.getMinCure();
+			tempMaxRate += lower.getMaxCure();
 			removelower.interactable = true;
 			lowerdisplay.sprite = lower.getSprite();
 			lowerdisplay.transform.localScale = new Vector3(lower.sizeMod * defDispSize, lower.sizeMod * defDispSize, 0);

@@ -89,13 +89,13 @@ public class VacComponent : Object
 	}
 
 	/// <summary>
-	/// Adds amp times 0.5 on top of the current bounds without removing an earlier bonus. Calling
-	/// it twice stacks both bonuses, and the field keeps only the last value.
+	/// Replaces the earlier amp bonus on the bounds with lvl times 0.5, so calling it twice with
+	/// the same level changes nothing.
 	/// </summary>
 	public void SetAmp(int lvl)
 	{
+		float additionalPerc = (lvl - amp)*0.5f;
 		amp = lvl;
-		float additionalPerc = amp*0.5f;
 		mincurePerc += additionalPerc;
 		maxcurePerc += additionalPerc;
 	}

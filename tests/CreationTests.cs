@@ -116,6 +116,28 @@ public class CreationTests
 		Assert.Equal("LiquidGame", Application.loadedLevelName);
 	}
 
+	[Fact]
+	public void AmplificationIsCountedOnceReplacedWhenChangedAndLeavesWithItsBody()
+	{
+		Session s = AtLab().Do("click LabMenu.CreateVaccine", "wait 0.5");
+		const string M = "CreateVaccineMenu";
+		Body(Body(Body(s, "SelectUpper", "tornado", 1), "SelectMiddle", "cascade", 1), "SelectLower", "tornado", 1);
+		s.Do("click CreateVaccineMenu.SelectUpper", "click CreateVaccineMenu.Amplification", "click CreateVaccineMenu.setAmp 1");
+		Assert.Equal("3.5-6.5%", s.Show(M, "strengthtext"));
+		s.Do("click CreateVaccineMenu.Amplification", "click CreateVaccineMenu.setAmp 0");
+		Assert.Equal("3-6%", s.Show(M, "strengthtext"));
+		s.Do("click CreateVaccineMenu.Amplification", "click CreateVaccineMenu.setAmp 2");
+		// A body put in an amplified slot takes its amp.
+		Body(s, "SelectUpper", "tornado", 1);
+		Assert.Equal("4-7%", s.Show(M, "strengthtext"));
+		s.Do("click CreateVaccineMenu.Remove 1");
+		Assert.Equal("$600", s.Show(M, "costtext"));
+		Assert.False(Session.Get<Image>(Session.Find<CreateVaccineMenu>(), "upperampimg").enabled);
+		Body(s, "SelectUpper", "tornado", 1);
+		Assert.Equal("$700", s.Show(M, "costtext"));
+		Assert.Equal("3-6%", s.Show(M, "strengthtext"));
+	}
+
 	/// <summary>Presses that fill each tube to its arrow (the arrows are on screen; the buttons' amounts are read).</summary>
 	static int[] Solve(LiquidGameBrain brain)
 	{
@@ -227,7 +249,7 @@ public class CreationTests
 		top.SetAmp(1);
 		top.SetAmp(2);
 		Assert.Equal(2, top.getAmp());
-		Assert.Equal(2.5f, top.getMinCure());
+		Assert.Equal(2f, top.getMinCure());
 		top.setCurePercent(Population.PopType.Cold);
 		Assert.InRange(top.curePercent, 1.0125f, 1.0175f);
 		UpgradeTracker.unlock("research");
