@@ -77,7 +77,7 @@ public class DateTracker : UnityEngine.Object
             }
 
         }
-        else if (month == 2 && day == 29)
+        else if (month == 2 && day > 28)
         {
             day = 1;
             month++;

@@ -72,6 +72,7 @@ public class TimeTests
 	[InlineData(1, 30, "1/31/30", false)]
 	[InlineData(1, 31, "2/1/30", true)]
 	[InlineData(2, 28, "3/1/30", true)]
+	[InlineData(2, 29, "3/1/30", true)]
 	[InlineData(4, 29, "4/30/30", false)]
 	[InlineData(4, 30, "5/1/30", true)]
 	[InlineData(12, 31, "1/1/31", true)]
