@@ -102,27 +102,45 @@ public static class Commands
 		}
 	}
 
-	/// <summary>Prints the component's Text fields, Buttons and GameObjects as the screen shows them.</summary>
-	static void Show(string type)
+	/// <summary>Prints the fields of a component, or of a field on a path such as DNABrain.dna1, as the
+	/// screen shows them, with the position of each object, image and transform.</summary>
+	static void Show(string path)
 	{
-		Component component = World.Find(type);
-		if (component == null)
+		object target;
+		if (!path.Contains('.')) target = World.Find(path);
+		else if ((target = Target(path, out string member)) == null) return;
+		else target = Field(target, member)?.GetValue(target);
+		if (target == null || target.Equals(null))
 		{
-			World.Output.WriteLine("not found: " + type);
+			World.Output.WriteLine("not found: " + path);
 			return;
 		}
-		World.Output.WriteLine(type + ":");
-		for (Type t = component.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+		World.Output.WriteLine(path + ":");
+		for (Type t = target.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
 		{
 			foreach (FieldInfo f in t.GetFields(Fields | BindingFlags.DeclaredOnly))
 			{
-				switch (f.GetValue(component))
+				string shown = null;
+				switch (f.GetValue(target))
 				{
-					case Text text when text: World.Output.WriteLine("  " + f.Name + ": " + text.text); break;
-					case Button button when button: World.Output.WriteLine("  " + f.Name + ": " + (button.IsInteractable() ? "interactable" : "not interactable")); break;
-					case GameObject go when go: World.Output.WriteLine("  " + f.Name + ": " + (go.activeSelf ? "active" : "inactive")); break;
+					case Text text when text: shown = text.text; break;
+					case Button button when button: shown = button.IsInteractable() ? "interactable" : "not interactable"; break;
+					case Slider slider when slider: shown = slider.value.ToString(CultureInfo.InvariantCulture); break;
+					case Toggle toggle when toggle: shown = toggle.isOn ? "on" : "off"; break;
+					case AudioSource audio when audio: shown = (audio.clip ? audio.clip.name : "no clip") + (audio.isPlaying ? " playing" : " not playing"); break;
+					case Image image when image:
+						shown = (image.enabled && image.gameObject.activeInHierarchy ? "shown " : "hidden ") + (image.sprite ? image.sprite.name : "no sprite") + At(image.transform);
+						break;
+					case GameObject go when go: shown = (go.activeSelf ? "active" : "inactive") + At(go.transform); break;
+					case Component component when component: shown = At(component.transform).Substring(1); break;
 				}
+				if (shown != null) World.Output.WriteLine("  " + f.Name + ": " + shown);
 			}
 		}
+	}
+
+	static string At(Transform transform)
+	{
+		return string.Format(CultureInfo.InvariantCulture, " at {0} {1}", transform.position.x, transform.position.y);
 	}
 }

@@ -25,7 +25,7 @@ public static class Scenes
 		World.RegisterScene("Upgrades", () => Hide(Add<UpgradeMenu>("UpgradeMenu"), "researchtick", "salestick", "coldtick", "deeptick", "liquidtick",
 			"gammatick", "leveltick", "expandedtick", "extratick", "costWarningGUI"));
 		World.RegisterScene("Sales", () => Hide(Add<Sales>("Sales"), "hireGUI", "fireGUI", "salaryGUI"));
-		World.RegisterScene("DNAGame", () => Add<DNABrain>("DNABrain"));
+		World.RegisterScene("DNAGame", BuildDNAGame);
 		World.RegisterScene("LiquidGame", BuildLiquidGame);
 		World.RegisterScene("JudgeEvent", () => { Slides(); Add<JudgeEvent>("JudgeEvent"); });
 		World.RegisterScene("Outro", () => Add<Outro>("Outro"));
@@ -67,11 +67,18 @@ public static class Scenes
 		((UnityEngine.UI.Button)Commands.Field(logistics, "sales").GetValue(logistics)).interactable = false;
 	}
 
+	/// <summary>Its slot images off until the code shows the pre-filled one of each colour.</summary>
+	static void BuildDNAGame()
+	{
+		DNABrain brain = Add<DNABrain>("DNABrain");
+		foreach (FieldInfo f in typeof(DNABrain).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+			if (f.Name.StartsWith("p") && f.GetValue(brain) is UnityEngine.UI.Image image) image.enabled = false;
+	}
+
 	/// <summary>The liquid levels and arrow stops, eight each, rising in y.</summary>
 	static void BuildLiquidGame()
 	{
 		LiquidGameBrain brain = Add<LiquidGameBrain>("LiquidGameBrain");
-		Hide(brain, "secGUI");
 		brain.liqpos = new Transform[8];
 		brain.arrowPos = new Transform[8];
 		for (int i = 0; i < 8; i++)

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -29,13 +30,14 @@ public class Session
 		return this;
 	}
 
-	/// <summary>What `show Type` prints for one field.</summary>
+	/// <summary>What `show Type` prints for one field, without the position that follows an object's state.</summary>
 	public string Show(string type, string field)
 	{
 		int start = Log.ToString().Length;
 		Do("show " + type);
 		string prefix = "  " + field + ": ";
-		return Log.ToString().Substring(start).Split('\n').Select(l => l.TrimEnd('\r')).First(l => l.StartsWith(prefix)).Substring(prefix.Length);
+		string shown = Log.ToString().Substring(start).Split('\n').Select(l => l.TrimEnd('\r')).First(l => l.StartsWith(prefix)).Substring(prefix.Length);
+		return Regex.Replace(shown, @" at -?[\d.E+-]+ -?[\d.E+-]+$", string.Empty);
 	}
 
 	public static T Find<T>() where T : Component { return World.Find<T>(); }
