@@ -137,8 +137,7 @@ public class Contract {
             }
         } else {
             Virus v = virvac as Virus;
-            // Vaccines pass at exactly the target (>=), but a virus must exceed it (>).
-            if (v.finalDeathAmt > minKill) {
+            if (v.finalDeathAmt >= minKill) {
                 pay = payout;
             } else {
                 pay = (int)((v.finalDeathAmt / minKill) * v.getValue ());

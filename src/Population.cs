@@ -367,20 +367,20 @@ public class Population {
 	/// </summary>
 	public Virus.StrengthType getBestVirusType(){
 		Virus.StrengthType bestChoice = Virus.StrengthType.Air;
-		long bestPoints = countryLiving - countryInfected;
-		if (tropicalLiving - tropicalInfected > bestPoints) {
-			bestPoints = tropicalLiving - tropicalInfected; 
+		long bestPoints = (long)countryLiving - countryInfected;
+		if ((long)tropicalLiving - tropicalInfected > bestPoints) {
+			bestPoints = (long)tropicalLiving - tropicalInfected; 
 			bestChoice = Virus.StrengthType.Water;
 		}
-		if (hotLiving - hotInfected > bestPoints) {
-			bestPoints = hotLiving - hotInfected; 
+		if ((long)hotLiving - hotInfected > bestPoints) {
+			bestPoints = (long)hotLiving - hotInfected; 
 			bestChoice = Virus.StrengthType.Heat;
 		}
-		if (coldLiving - coldInfected > bestPoints) {
-			bestPoints = coldLiving - coldInfected; 
+		if ((long)coldLiving - coldInfected > bestPoints) {
+			bestPoints = (long)coldLiving - coldInfected; 
 			bestChoice = Virus.StrengthType.Cold;
 		}
-		if (cityLiving - cityInfected > bestPoints) {
+		if ((long)cityLiving - cityInfected > bestPoints) {
 			bestChoice = Virus.StrengthType.Antibiotics;
 		}
 		return bestChoice;

@@ -98,6 +98,18 @@ public class StorageTests
 	}
 
 	[Fact]
+	public void AVirusThatMeetsTheKillTargetIsPaidInFullAndAWeakerOneItsShareOfItsValue()
+	{
+		new Session();
+		Contract contract = new Contract(Virus.StrengthType.Air, 1, -1, "q");
+		float target = Session.Get<float>(contract, "minKill");
+		Assert.Equal(contract.getPayout(), contract.getPayout(new Virus(0, target, 0, 0, Population.PopType.Country)));
+		Virus weak = MakeVirus(Virus.StrengthType.Air, 1);
+		weak.finalDeathAmt = target / 2;
+		Assert.Equal(500, contract.getPayout(weak));
+	}
+
+	[Fact]
 	public void ASaleFromTheScrolledListLeavesTheListWithinItsContracts()
 	{
 		Session s = InLab(out GameEngine engine);
@@ -218,5 +230,12 @@ public class StorageTests
 		Population pop = new Population(300, 0, 0, 300, 0, 0, 300, 0, 0, 300, 0, 0, cityLiving, cityInfected, 0, new ArrayList(), new ArrayList(), 0, 0, 0);
 		pop.tick();
 		Assert.Equal(won, pop.wonGame);
+	}
+
+	[Fact]
+	public void VirusContractsAimAtTheRegionWithTheMostHealthyPeopleEvenWhenItIsOverCured()
+	{
+		Population pop = new Population(300, 0, 0, 300, 0, 0, 300, 0, 0, 300, 0, 0, 1400000000, -800000000, 0, new ArrayList(), new ArrayList(), 0, 0, 0);
+		Assert.Equal(Virus.StrengthType.Antibiotics, pop.getBestVirusType());
 	}
 }
