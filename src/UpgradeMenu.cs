@@ -132,6 +132,10 @@ public class UpgradeMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape)){
+			// An open low-funds warning is answered no first, so time, funds and morality return.
+			if(costWarningGUI.activeSelf){
+				warningNo();
+			}
 			Back();
 		}
 	}

@@ -149,6 +149,13 @@ public class SalesUpgradeTests
 		Assert.Equal("inactive active", Shows(s, "UpgradeMenu", "costWarningGUI", "coldtick"));
 		Assert.Equal(1000, engine.player.getMoney());
 		Assert.Equal(365, engine.player.storage.getStorageTime());
+
+		// Escape from the warning leaves with time and the funds running again.
+		engine.player.giveMoney(200000);
+		s.Do("click UpgradeMenu.select deep", "click UpgradeMenu.tryBuy", "key Escape", "wait 6");
+		Assert.Equal("Lab", Application.loadedLevelName);
+		Assert.Equal(day + 2, engine.getDayCount());
+		Assert.Equal("201000", s.Show("GameEngine", "fundsText"));
 	}
 
 	[Theory]
