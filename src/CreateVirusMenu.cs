@@ -637,12 +637,13 @@ public class CreateVirusMenu : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Returns early on an incomplete choice without clearing the texts or disabling the add
-	/// button. Values from an earlier valid choice stay shown.
+	/// Returns early on an incomplete choice with the add button disabled but without clearing the
+	/// texts. Values from an earlier valid choice stay shown.
 	/// </summary>
 	public void CheckSymptomAdd(){
 		
 		if(curSymp == Virus.SymptomType.None || curSympLvl == 0){
+			addsymptom.interactable = false;
 			return;
 		}
 		

@@ -208,8 +208,9 @@ public class LiquidGameBrain : MonoBehaviour {
 			}
 		}
 
-		// More time becomes available only after 10 seconds have elapsed since the start.
-		if ( (totTime - timeLeft) >= chemTimeAddAmt) {
+		// More time becomes available only after 10 seconds have elapsed since the start, and only
+		// to a player who has the Chem Points it costs.
+		if ( (totTime - timeLeft) >= chemTimeAddAmt && engine.player.getChemPoints() >= chemCost) {
 			moreTime.interactable = true;
 		}
 		else {

@@ -682,7 +682,7 @@ public class VacComponent : Object
 								break;
 							case 2:
 								min = 0.0175f;
-								max = 0.06f;
+								max = 0.03f;
 								break;
 							case 3:
 								min = 0.02f;

@@ -33,7 +33,10 @@ public class CreationTests
 		Assert.Equal("$100", s.Show(M, "sympCostText"));
 		Assert.Equal("0.5%", s.Show(M, "sympInfectText"));
 		Assert.Equal("1 DAYS", s.Show(M, "sympTimeText"));
-		s.Do("click CreateVirusMenu.AddSymptom");
+		// Leaving without adding drops the level, so the reopened panel cannot add until one is picked.
+		s.Do("click CreateVirusMenu.SymptomsBack", "click CreateVirusMenu.Symptoms");
+		Assert.Equal("not interactable", s.Show(M, "addsymptom"));
+		s.Do("click CreateVirusMenu.SetSymptomLvlButton 1", "click CreateVirusMenu.AddSymptom");
 		Assert.Equal("$350", s.Show(M, "virCostText"));
 		Assert.Equal("3 DAYS", s.Show(M, "ProdTimeText"));
 		Assert.Equal("1-2%", s.Show(M, "DeathEstText"));
@@ -191,6 +194,11 @@ public class CreationTests
 		Assert.Equal(14, Engine.player.getChemPoints());
 		s.Do("click LiquidGameBrain.secOkay");
 		Assert.Equal("Lab", Application.loadedLevelName);
+
+		// Fewer points than the price keep the more-time button locked.
+		Engine.player.setChemPoints(4);
+		s.Do("click LabMenu.Back", "wait 0.5", "click LabMain.LoadLiquidGame", "wait 0.5", "click LiquidGameBrain.secOkay", "wait 10.5");
+		Assert.Equal("not interactable", s.Show(M, "moreTime"));
 	}
 
 	[Theory]
@@ -252,6 +260,12 @@ public class CreationTests
 		Assert.Equal(2f, top.getMinCure());
 		top.setCurePercent(Population.PopType.Cold);
 		Assert.InRange(top.curePercent, 1.0125f, 1.0175f);
+		for (int i = 0; i < 20; i++)
+		{
+			VacComponent city = new VacComponent(Vaccine.Category.Tornado, 2, none);
+			city.setCurePercent(Population.PopType.City);
+			Assert.InRange(city.curePercent, .0175f, .03f);
+		}
 		UpgradeTracker.unlock("research");
 		UpgradeTracker.unlock("gamma");
 		Assert.Equal(2, new Vaccine(top, mid, bot).getTimeLeft());
