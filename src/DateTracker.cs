@@ -22,9 +22,8 @@ public class DateTracker : UnityEngine.Object
         // Range with ints excludes the upper bound, so skip is 1 to 5.
         int skip = UnityEngine.Random.Range(1, 6);
         DNADay = 15;
-        // Wraps into 1..12: from month 10 with skip 5, 15 % 13 = 2; a result of 0 (month 8 plus 5)
-        // becomes 1.
-        DNAMonth = (this.month + skip) % 13;
+        // Wraps into 1..12: from month 10 with skip 5, the DNA month is 3.
+        DNAMonth = (this.month + skip - 1) % 12 + 1;
         if (DNAMonth == 0)
         {
             DNAMonth = 1;

@@ -677,7 +677,8 @@ public class GameEngine : MonoBehaviour
 		tutArrowTrans.eulerAngles = new Vector3(arrowAngle, 90f,0f);
 		clearTutText.transform.position = textTrans;
 		clearTutText.text = text;
-		// This variant shows no surrogate button, yet still registers the end handler on it.
+		// This variant shows no surrogate button, yet still registers the end handler on it;
+		// clearTutOKAY takes it off again.
 		surrogateButton.onClick.AddListener (endClearButTut);
 		StartCoroutine("clearTutArrow");
 	}
@@ -735,6 +736,7 @@ public class GameEngine : MonoBehaviour
 		// Disabling the button blocks repeat clicks that would start clearTutFinish more than once
 		// during the fade.
 		clearTutOkayBut.interactable = false;
+		surrogateButton.onClick.RemoveListener (endClearButTut);
 		StartCoroutine ("clearTutFinish");
 	}
 

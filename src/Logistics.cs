@@ -287,6 +287,8 @@ public class Logistics : Tickable {
 			topText.text = "              No Contracts!";
 			midText.text = "";
 			lowText.text = "";
+			upArrow.interactable = false;
+			downArrow.interactable = false;
 
 		}else if(numContracts == 1){
 			Contract temp = engine.player.contractTracker.getContract(0);
@@ -310,6 +312,8 @@ public class Logistics : Tickable {
 			topText.text = "Days Remaing: " + temp.getTimeLeft() + "                      Pay: $" +temp.getPayout();
 			midText.text = "";
 			lowText.text = "";
+			upArrow.interactable = false;
+			downArrow.interactable = false;
 		}
 		else if(numContracts == 2){
 			Contract temp1 = engine.player.contractTracker.getContract(0);

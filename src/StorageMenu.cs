@@ -167,8 +167,8 @@ public class StorageMenu : Tickable
 			{
 				timelefttext.text = "TIME TO DISPOSE: " + curSelected.getTimeLeft() + Days;
 				// Once the item finishes, Update turns the sell button on even when no contract
-				// has been opened.
-				sellbut.interactable = true;	//Enable sell button show when finished with production
+				// has been opened, but not while the trash prompt is open.
+				sellbut.interactable = !trashGUI.activeSelf;	//Enable sell button show when finished with production
 			}
 			else
 			{
@@ -546,6 +546,8 @@ public class StorageMenu : Tickable
 			topText.text = "              No Contracts!";
 			midText.text = string.Empty;
 			lowText.text = string.Empty;
+			upArrow.interactable = false;
+			downArrow.interactable = false;
 
 		}
 		else if (numOfContracts == 1)
@@ -587,6 +589,8 @@ public class StorageMenu : Tickable
 			topText.text = "Days Remaing: " + top.getTimeLeft() + "                      Pay: $" + top.getPayout();
 			midText.text = string.Empty;
 			lowText.text = string.Empty;
+			upArrow.interactable = false;
+			downArrow.interactable = false;
 
 		}
 		else if (numOfContracts == 2)
