@@ -333,7 +333,7 @@ public class CreateVaccineMenu : MonoBehaviour {
 		engine.player.madeVaccine();
 
 		// logging
-		float lvl = (upper.getLevel() + middle.getLevel() + lower.getLevel()) / 3;
+		float lvl = (upper.getLevel() + middle.getLevel() + lower.getLevel()) / 3f;
 		GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Create:Vaccine:" + middle.getType(), lvl);
 
 		// Clears the saved draft so that the next visit starts empty.

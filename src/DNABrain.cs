@@ -341,11 +341,12 @@ public class DNABrain : MonoBehaviour {
         }
         gameTimer -= Time.deltaTime;
         timerDisp.text = string.Empty + (int)gameTimer;
-        // EndGame runs once on timeout, since running is cleared and Update returns early after
-        // this frame.
+        // EndGame runs once on timeout, since running is cleared and Update returns at once, so a
+        // piece fixed in the same frame cannot end the game a second time.
         if(gameTimer <= 0f){
             EndGame ();
             running = false;
+            return;
         }
 
         // The first stage ends when all three strands are fixed, and then the tray pieces are

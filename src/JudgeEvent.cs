@@ -188,8 +188,8 @@ public class JudgeEvent : MonoBehaviour {
 
         int score = engine.population.getCureScore();
 
-        // Uses the same thresholds and payouts as the evil event, but the place is kept in a
-        // local, so the place field stays at its default here.
+        // Uses the same thresholds and payouts as the evil event; the place is kept in a local
+        // and then in the place field, which Decide reports.
         if(score >= place1){
             goodPlace = 1;
             wonMoney = firstPay;
@@ -202,6 +202,7 @@ public class JudgeEvent : MonoBehaviour {
             goodPlace = 3;
             wonMoney = threePay;
         }
+        place = goodPlace;
 
 		engine.player.judgeReset ();
 		engine.population.resetJudgeScores ();

@@ -216,7 +216,7 @@ public class MainMenu : MonoBehaviour {
 		newGame.SetActive(false);
 		loadGame.SetActive(false);
 		options.SetActive(false);
-		exitGame.SetActive(true);
+		exitGame.SetActive(false);
 		
 		loadback.SetActive(true);
 		back.SetActive(false);

@@ -628,7 +628,7 @@ public class Virus : VirVac{
 				switch (this.strlvl) {
 				case 1:
 					min = .01f;
-					max = .025f;
+					max = .015f;
 					break;
 				case 2:
 					min = .0175f;
