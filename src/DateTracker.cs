@@ -24,10 +24,6 @@ public class DateTracker : UnityEngine.Object
         DNADay = 15;
         // Wraps into 1..12: from month 10 with skip 5, the DNA month is 3.
         DNAMonth = (this.month + skip - 1) % 12 + 1;
-        if (DNAMonth == 0)
-        {
-            DNAMonth = 1;
-        }
         dayCount = 0;
     }
 
